@@ -1,0 +1,9 @@
+namespace KoreanRomanization
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    class RomanizationHelper
+    {
+    }
+}

@@ -1,0 +1,6 @@
+using System.Xml.Serialization;
+using System.Windows.Forms;
+
+namespace LanguagePatterns
+{
+}
