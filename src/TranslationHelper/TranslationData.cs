@@ -512,7 +512,7 @@ namespace TranslationHelper
                 {
                     for (int k = i + 1; k < SegmentList.Count; k++)
                     {
-                        if ((SegmentList[k].CurrentStatus == Status.None) || (SegmentList[k].CurrentStatus == Status.Untouched))
+                        if ((SegmentList[k].CurrentStatus == Status.NotSet) || (SegmentList[k].CurrentStatus == Status.Untouched))
                         {
                             if (SegmentList[k].EditedSource == SegmentList[i].EditedSource)
                             {
@@ -539,7 +539,7 @@ namespace TranslationHelper
 		{
             for (int i = 0; i < SegmentList.Count; i++)
             {
-                if ((SegmentList[i].CurrentStatus == Status.None) || (SegmentList[i].CurrentStatus == Status.Untouched))
+                if ((SegmentList[i].CurrentStatus == Status.NotSet) || (SegmentList[i].CurrentStatus == Status.Untouched))
                 {
                     string stext = SegmentList[i].GetlowercaseEditedSourceWithOnlyLettersAndDigits();
                     for (int j = 0; j < SegmentList.Count; j++)
@@ -570,7 +570,7 @@ namespace TranslationHelper
         {
             for (int i = 0; i < SegmentList.Count; i++)
             {
-                if ((SegmentList[i].CurrentStatus == Status.None) || (SegmentList[i].CurrentStatus == Status.Untouched))
+                if ((SegmentList[i].CurrentStatus == Status.NotSet) || (SegmentList[i].CurrentStatus == Status.Untouched))
                 {
                     string stext = SegmentList[i].GetlowercaseEditedSourceWithOnlyLettersAndDigits();
                     for (int j = 0; j < m_External.Data.SegmentList.Count; j++)
@@ -597,7 +597,7 @@ namespace TranslationHelper
 		{
             for (int i = 0; i < SegmentList.Count; i++)
             {
-                if (SegmentList[i].CurrentStatus == Status.None)
+                if (SegmentList[i].CurrentStatus == Status.NotSet)
                 {
                     SegmentList[i].CurrentStatus = Status.Untouched;
                 }
