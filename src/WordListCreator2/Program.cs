@@ -15,8 +15,8 @@ namespace WordListCreator2
             // SetCompatibleTextRenderingDefault throws otherwise.
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            // This call blocks until Form1 closes.
-            Application.Run(new Form1());
+            // This call blocks until the main window closes.
+            Application.Run(new Forms.AllForms());
         }
     }
 }

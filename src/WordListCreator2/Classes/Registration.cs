@@ -2,6 +2,7 @@ using System.Text;
 using System.Xml.Serialization;
 using System.IO;
 using System.Windows.Forms;
+using WordListCreator;
 
 namespace WordListCreator2.Classes
 {

@@ -15,6 +15,10 @@ namespace WordListCreator2.Forms
             InitializeComponent();
             ProgramID = "27";
             Registered = false;
+            // The stored key counts only while NumberClass still accepts it.
+            Classes.Registration registration = new Classes.Registration();
+            registration.OpenDataFile();
+            Registered = registration.m_RegistrationData.ValildKey && new Classes.NumberClass().ValidateKey(registration.m_RegistrationData.RegistrationKey);
         }
 
         private void AllForms_Load(object sender, EventArgs e)
