@@ -82,7 +82,7 @@ namespace WordListCreator
 			
 			// Each pass joins binaryWP.Count consecutive matches starting at match i, so "the",
 			// "red", "fox" with "wxw" give "the <blank> fox".
-			for (int i=0;i<matches.Count-binaryWP.Count;i++)
+			for (int i=0;i<=matches.Count-binaryWP.Count;i++)
 			{
                 StringBuilder CombinedWord = new StringBuilder();
                 int counter = 0;

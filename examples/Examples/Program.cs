@@ -1,0 +1,26 @@
+using System;
+using System.Linq;
+
+namespace Examples
+{
+    /// <summary>
+    /// One short example per library: the first argument names the library folder, the rest go to
+    /// that library's example.
+    /// </summary>
+    static class Program
+    {
+        static int Main(string[] args)
+        {
+            string[] rest = args.Skip(1).ToArray();
+            switch (args.Length > 0 ? args[0] : "")
+            {
+                case "WordListCreator": WordListCreatorExample.Run(rest); return 0;
+                case "TranslationHelper": TranslationHelperExample.Run(rest); return 0;
+                case "PopupDictionary": PopupDictionaryExample.Run(rest); return 0;
+                default:
+                    Console.WriteLine("usage: Examples.exe <library folder> <arguments>");
+                    return 1;
+            }
+        }
+    }
+}
