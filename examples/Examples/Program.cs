@@ -17,6 +17,8 @@ namespace Examples
                 case "WordListCreator": WordListCreatorExample.Run(rest); return 0;
                 case "TranslationHelper": TranslationHelperExample.Run(rest); return 0;
                 case "PopupDictionary": PopupDictionaryExample.Run(rest); return 0;
+                case "PureTranliteration2": PureTranliteration2Example.Run(rest); return 0;
+                case "PureTranliteration": PureTranliterationExample.Run(rest); return 0;
                 default:
                     Console.WriteLine("usage: Examples.exe <library folder> <arguments>");
                     return 1;

@@ -71,7 +71,7 @@ namespace PureTranliteration
             InitialconsonantMap[6] = 5; // M
             InitialconsonantMap[7] = 6; //P
             InitialconsonantMap[8] = 7; //S
-            InitialconsonantMap[9] = 12; //H
+            InitialconsonantMap[9] = 17; //PP
             InitialconsonantMap[10] = 8; //J
             InitialconsonantMap[11] = 18; //CH following K'
             InitialconsonantMap[12] = 1;  //CH note that CH is listed twice.
@@ -559,7 +559,7 @@ namespace PureTranliteration
 
         public void RecordSpecialCases(string word)
         {
-            string OutputFile = "c:/specialcases.txt";
+            string OutputFile = "specialcases.txt";
             // The true argument appends to the file and creates it if it is missing, so repeated
             // words are logged once per occurrence.
             StreamWriter MyStreamWriter = new StreamWriter(OutputFile, true);

@@ -54,9 +54,8 @@ namespace PureTranliteration2
 
             InitialconsonantMap[7] = 6;
             InitialconsonantMap[8] = 7;
-            // Entries 9 and 17 both map to column 12, so those two letter numbers give the same
-            // sounds as an initial.
-            InitialconsonantMap[9] = 12;
+            // Entry 9 maps to column 17 (PP), the column FinalconsonantMap[9] pairs it with.
+            InitialconsonantMap[9] = 17;
             InitialconsonantMap[10] = 8;
             InitialconsonantMap[11] = 18;
 
@@ -472,7 +471,7 @@ namespace PureTranliteration2
         public void RecordSpecialCases(string word)
         {
             // new strings need to be recorded in c:/specialcases.txt file.
-            string strFileOfSpecialcases = @"c:/specialcases.txt";
+            string strFileOfSpecialcases = @"specialcases.txt";
             // Opens the file in append mode, so each call adds one line; writing to the root of
             // the C drive can throw UnauthorizedAccessException without the needed rights.
             StreamWriter swRecorder = new StreamWriter(strFileOfSpecialcases, true);
