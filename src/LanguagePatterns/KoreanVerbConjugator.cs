@@ -284,7 +284,7 @@ namespace LanguagePatterns
             // other entries differ only in spacing, so the exact strings here decide the spacing
             // of the output.
             KoreanVerbConjugationList[item].SetNewRule(VowelType.BrightVowel, "ㄹ겁니다", SuffixFirstSylableState.SingleConsonant);
-            KoreanVerbConjugationList[item].SetNewRule(VowelType.Consonant, "을거예요", SuffixFirstSylableState.notApplicable);
+            KoreanVerbConjugationList[item].SetNewRule(VowelType.Consonant, "을겁니다", SuffixFirstSylableState.notApplicable);
             KoreanVerbConjugationList[item].SetNewRule(VowelType.DarkVowel, "ㄹ겁니다", SuffixFirstSylableState.SingleConsonant);
             KoreanVerbConjugationList[item].SetNewRule(VowelType.NeutralVowel, "ㄹ겁니다", SuffixFirstSylableState.SingleConsonant);
 

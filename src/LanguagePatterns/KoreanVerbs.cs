@@ -124,7 +124,7 @@ namespace LanguagePatterns
                 {
                     m_connection_type = vowels.DetermineEndingVowelType(verb_stem);
                 }
-                else if (rule.m_ConnectionRule == ConnectionRule.VerbArithmeticRuleValid)
+                else if (rule.m_ConnectionRule == ConnectionRule.CheckVowelinEntireLastSylable)
                 {
                      
                     m_connection_type = vowels.DetermineLastSylablesVowel(verb_stem);

@@ -349,22 +349,23 @@ namespace LanguagePatterns
         /// </summary>
         public void Clean()
         {
-            // Sorting puts shorter patterns before longer ones.
-            this.m_List.Sort();
+            // Sorting by frequency, then shorter patterns before longer ones, makes each frequency
+            // one run with its shorter units first.
+            this.m_List.Sort(delegate (PatternUnit a, PatternUnit b) { int c = a.FrequencyCount.CompareTo(b.FrequencyCount); return c != 0 ? c : ((IComparable)a).CompareTo(b); });
             List<PatternUnitCollection> m_list = new List<PatternUnitCollection>();
             int CurrentFrequency = 0;
             PatternUnitCollection m_CurrentCollectionForFrequency = new PatternUnitCollection();
             // Splits the list into runs. A run is closed when a unit's frequency differs from
-            // CurrentFrequency, and CurrentFrequency is updated only at that moment.
+            // CurrentFrequency, the frequency of the unit before it.
             for (int i = 0; i < this.m_List.Count; i++)
             {
                 int NewFrequency = this.m_List[i].FrequencyCount;
                 if ((CurrentFrequency != NewFrequency) && (m_CurrentCollectionForFrequency.m_List.Count > 0))
                 {
                     m_list.Add(m_CurrentCollectionForFrequency);
-                    CurrentFrequency = NewFrequency;
                     m_CurrentCollectionForFrequency = new PatternUnitCollection();
                 }
+                CurrentFrequency = NewFrequency;
                 m_CurrentCollectionForFrequency.m_List.Add(this.m_List[i].Clone());
             }
             if (m_CurrentCollectionForFrequency.m_List.Count > 0)
@@ -391,18 +392,18 @@ namespace LanguagePatterns
                 for (int j = 0; j < m_SolidList.m_List.Count; j++)
                 {
                     // k walks the solid positions after j. Because of m_notsame, each position is
-                    // tested against only the first candidate that reaches it.
+                    // marked once, by the first longer unit that holds it.
                     for (int k = j + 1; k < m_SolidPatterns.Count; k++)
                     {
                         int k2 = m_SolidPatterns[k];
-                        if (!m_notsame.ContainsKey(k2))
+                        if (!m_notsame.ContainsKey(m_SolidPatterns[j]))
                         {
-                            m_notsame.Add(k2, 1);
                             // A unit is marked when it is a shorter solid pattern with the same
                             // frequency whose words appear inside the candidate's instance.
-                            if (m_list[i].m_List[k2].RemoveThisItem(m_SolidList.m_List[j]))
+                            if (m_SolidList.m_List[j].RemoveThisItem(m_list[i].m_List[k2]))
                             {
-                                m_Delete.Add(k2);
+                                m_notsame.Add(m_SolidPatterns[j], 1);
+                                m_Delete.Add(m_SolidPatterns[j]);
                             }
                         }
                     }

@@ -46,12 +46,11 @@ namespace LanguagePatterns
             EWordListList = new List<Dictionary<string, List<WordEntry>>>();
         }
         /// <summary>
-        /// Counts runs of non-word characters, not words. "a b c" gives 2, and "a b c." gives 3,
-        /// because the trailing period is its own run.
+        /// Counts runs of word characters: "a b c." gives 3.
         /// </summary>
         public int GetWordCount(string data)
         {
-            string pat = @"\W+";
+            string pat = @"\w+";
             int count = 0;
             foreach (Match m in Regex.Matches(data, pat, RegexOptions.Singleline))
             {
@@ -685,7 +684,7 @@ namespace LanguagePatterns
 </tmx>";
 
 
-            StreamWriter sw = new StreamWriter(filename, false);
+            StreamWriter sw = new StreamWriter(filename, false, Encoding.Unicode);
 
             sw.AutoFlush = true;
             sw.WriteLine(tmxHeader);
@@ -772,8 +771,8 @@ namespace LanguagePatterns
         }
         /// <summary>
         /// With exactphrase set, the phrase must have a non-word character on both sides, and it is
-        /// used as a regular expression. Here the segment is not padded, so a phrase at the very
-        /// start or end of a segment does not match.
+        /// escaped for the regular expression. The segment is padded as in TextContainsPhrase, so a
+        /// phrase at the very start or end of a segment matches.
         /// </summary>
         public List<TranslationMemoryUnit> SearchMemoryC(bool exactphrase, bool English, string phrase)
         {
@@ -790,14 +789,9 @@ namespace LanguagePatterns
 
                 if (exactphrase)
                 {
-                    StringBuilder sb = new StringBuilder();
-                    for (int j = 0; j < phrase.Length; j++)
-                    {
-                        sb.Append(@"\" + phrase[j]);
-                    }
                     bool matchMade = false;
-                    string pat = @"\W" + phrase + @"\W";
-                    foreach (Match mm in Regex.Matches(s, pat, RegexOptions.Singleline))
+                    string pat = @"\W" + Regex.Escape(phrase) + @"\W";
+                    foreach (Match mm in Regex.Matches("." + s + ".", pat, RegexOptions.Singleline))
                     {
                         matchMade = true;
                     }

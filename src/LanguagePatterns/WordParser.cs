@@ -16,7 +16,7 @@ namespace LanguagePatterns
        public string GetPattern(RegExPatterns m_pattern)
        {
             string pattern = "";
-            if (m_pattern == RegExPatterns.WordPattern)
+            if (m_pattern == RegExPatterns.BasicWordPattern)
             {
                 pattern = @"\w+";
             }

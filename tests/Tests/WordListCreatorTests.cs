@@ -45,7 +45,7 @@ namespace Tests
         [Fact]
         public void WordSequencesIncludeTheLastWindow()
         {
-            LanguagePatterns patterns = new LanguagePatterns();
+            WordListCreator.LanguagePatterns patterns = new WordListCreator.LanguagePatterns();
             var list = patterns.SortFromText("the red fox jumps", "\\w+", "wxw");
             Assert.Equal(new[] { "red <blank> jumps", "the <blank> fox" }, list.Select(m => m.word).OrderBy(w => w).ToArray());
             Assert.Single(patterns.SortFromText("the red fox", "\\w+", "www"));
