@@ -113,7 +113,7 @@ namespace LanguagePatterns2
                 {
                     tempVowelType = v.DetermineEndingVowelType(verbStem);
                 }
-                else if (newConjugation.m_ConnectionRule == ConnectionRule.CheckForVowelinFirstSylableOnly)
+                else if (newConjugation.m_ConnectionRule == ConnectionRule.CheckVowelinEntireLastSylable)
                 {
                     // ok look for the vowel in the last sylable only.
                     tempVowelType = v.DetermineLastSylablesVowel(verbStem);

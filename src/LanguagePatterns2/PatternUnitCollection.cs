@@ -108,7 +108,8 @@ namespace LanguagePatterns2
 		/// </summary>
 		public void Clean()//Backup Collection. Sort it. Go through all the words.  Remove any that appear in OTHER patterns that occur last time.  Not just pattern, it's occurence too.
 		{
-			this.m_List.Sort();
+			// By frequency, then shorter patterns first, so each frequency is one group.
+			this.m_List.Sort(delegate (PatternUnit a, PatternUnit b) { int c = a.FrequencyCount.CompareTo(b.FrequencyCount); return c != 0 ? c : ((IComparable)a).CompareTo(b); });
 
 			int currentFrequency = 0;
 			List<PatternUnitCollection> m_CollectionList = new List<LanguagePatterns2.PatternUnitCollection>();
@@ -122,9 +123,9 @@ namespace LanguagePatterns2
 				if(patternFrequency != currentFrequency && currentCollection.m_List.Count > 0)
 				{
 					m_CollectionList.Add(currentCollection);
-					currentFrequency = patternFrequency ;
 					currentCollection = new PatternUnitCollection();
 				}
+				currentFrequency = patternFrequency ;
 				currentCollection.m_List.Add(m_List[i].Clone());
 
 
@@ -163,12 +164,13 @@ namespace LanguagePatterns2
 					for(int l = k+1; l < loggedSolidPatterns.Count; l ++)
 					{
 						int pointerToPatternUnit = loggedSolidPatterns[l];
-						if(!AlreadyProcessed.ContainsKey(pointerToPatternUnit))
+						// Each shorter unit is marked once, by the first longer unit that holds it.
+						if(!AlreadyProcessed.ContainsKey(loggedSolidPatterns[k]))
 						{
-							AlreadyProcessed.Add(pointerToPatternUnit,1);
-							if(m_CollectionList[i].m_List[pointerToPatternUnit].RemoveThisItem(SolidPatternCollection.m_List[k]))
+							if(SolidPatternCollection.m_List[k].RemoveThisItem(m_CollectionList[i].m_List[pointerToPatternUnit]))
 							{
-								solidPatternsToBeRemoved.Add(pointerToPatternUnit);
+								AlreadyProcessed.Add(loggedSolidPatterns[k],1);
+								solidPatternsToBeRemoved.Add(loggedSolidPatterns[k]);
 							}
 
 						}

@@ -102,8 +102,7 @@ namespace LanguagePatterns2
                     i = m_List.Count;
                 }
             }
-            // With 100 entries and a match at 50, the window is 30 up to 69, as the end index is
-            // exclusive.
+            // With 100 entries and a match at 50, the window is 30 up to 70, both ends included.
             int amtAround = 20;
             int startPosition = firstFound - amtAround;
             int endPosition = firstFound + amtAround;
@@ -116,9 +115,7 @@ namespace LanguagePatterns2
                 endPosition = m_List.Count - 1;
             }
 
-            // The end bound is exclusive, so the last entry of the list is never included when the
-            // window reaches it.
-            for (int i = startPosition; i < endPosition; i++)
+            for (int i = startPosition; i <= endPosition; i++)
             {
                 tempList.Add(m_List[i].Clone());
                 if (i == firstFound)

@@ -58,7 +58,7 @@ namespace LanguagePatterns2
         public int GetWordCount(string data)
         {
             // This is very slow.
-            string pattern = @"\W+";
+            string pattern = @"\w+";
             int count = 0;
             foreach (Match match in Regex.Matches(data, pattern, RegexOptions.Singleline))
             {
@@ -721,7 +721,7 @@ namespace LanguagePatterns2
             string footer = "</body>\r\n" +
                 "</tmx>";
 
-            StreamWriter writer = new StreamWriter(filename, false);
+            StreamWriter writer = new StreamWriter(filename, false, Encoding.Unicode);
             writer.AutoFlush = true;
 
             writer.WriteLine(header);
@@ -833,22 +833,15 @@ namespace LanguagePatterns2
                     ko = CleanText(MemoryList[i].English.ToLower().Trim());
                 }
 
-                // An exact phrase needs a non-word character on both sides. Because the sentence
-                // is not padded here, a phrase at the very start or end of a sentence is not
-                // found. The phrase goes into the pattern as given, so regex characters in it keep
-                // their regex meaning.
+                // An exact phrase needs a non-word character on both sides. The sentence is padded
+                // as in TextContainsPhrase, so a phrase at its very start or end is found, and the
+                // phrase is escaped for the pattern.
                 if (exactphrase)
                 {
-                    StringBuilder builder = new StringBuilder();
-                    for (int j = 0; j < phrase.Length; j++)
-                    {
-                        builder.Append(@"\" + phrase[j]);
-                    }
-
                     bool found = false;
-                    string pattern = @"\W" + phrase + @"\W";
+                    string pattern = @"\W" + Regex.Escape(phrase) + @"\W";
 
-                    foreach (Match match in Regex.Matches(ko, pattern, RegexOptions.Singleline))
+                    foreach (Match match in Regex.Matches("." + ko + ".", pattern, RegexOptions.Singleline))
                     {
                         found = true;
                     }

@@ -14,7 +14,7 @@ namespace LanguagePatterns2
         public string GetPattern(RegExPatterns m_pattern)
         {
             string PatternChosen = "";
-            if (m_pattern == RegExPatterns.WordPattern)
+            if (m_pattern == RegExPatterns.BasicWordPattern)
             {
                 PatternChosen = @"\w+";
             }

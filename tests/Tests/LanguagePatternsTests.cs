@@ -295,3 +295,27 @@ namespace Tests
         }
     }
 }
+
+namespace Tests
+{
+    /// <summary>The copies whose GetListSelection window had an exclusive end.</summary>
+    public abstract class LanguagePatternsCopyJobs : LanguagePatternsJobs
+    {
+        [Fact]
+        public void ListSelectionReachesTheLastEntry()
+        {
+            dynamic selection = WordPairs().GetListSelection("이");
+            var entries = ((System.Collections.IEnumerable)selection).Cast<dynamic>().ToArray();
+            Assert.Equal(6, entries.Length);
+            Assert.Equal(new[] { "이/가" }, entries.Where(u => (bool)u.Selected).Select(u => (string)u.English).ToArray());
+        }
+    }
+
+    public class LanguagePatterns2Tests : LanguagePatternsCopyJobs
+    {
+        protected override Type Find(string name)
+        {
+            return typeof(LanguagePatterns2.TranslationMemoryCollection).Assembly.GetType("LanguagePatterns2." + name);
+        }
+    }
+}
