@@ -129,7 +129,7 @@ namespace LanguagePatternsdd
                 {
                     m_vowelType = m_KoreanVowels.DetermineEndingVowelType(m_verbStem);                    
                 }
-                else if (m_KoreanVerbConjugation.m_ConnectionRule == ConnectionRule.CheckForVowelinLastSylable)
+                else if (m_KoreanVerbConjugation.m_ConnectionRule == ConnectionRule.CheckVowelinEntireLastSylable)
                 {
                     m_vowelType = m_KoreanVowels.DetermineLastSylablesVowel(m_verbStem);
                 }

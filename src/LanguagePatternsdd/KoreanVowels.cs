@@ -41,6 +41,15 @@ namespace LanguagePatternsdd
             m_VowelTypeDictionary.Add("ㅜ",VowelType.DarkVowel);
             m_VowelTypeDictionary.Add("ㅠ",VowelType.DarkVowel);
             m_VowelTypeDictionary.Add("ㅝ",VowelType.DarkVowel);
+            m_VowelTypeDictionary.Add("ㅐ",VowelType.DarkVowel);
+            m_VowelTypeDictionary.Add("ㅒ",VowelType.DarkVowel);
+            m_VowelTypeDictionary.Add("ㅔ",VowelType.DarkVowel);
+            m_VowelTypeDictionary.Add("ㅖ",VowelType.DarkVowel);
+            m_VowelTypeDictionary.Add("ㅙ",VowelType.DarkVowel);
+            m_VowelTypeDictionary.Add("ㅚ",VowelType.DarkVowel);
+            m_VowelTypeDictionary.Add("ㅞ",VowelType.DarkVowel);
+            m_VowelTypeDictionary.Add("ㅟ",VowelType.DarkVowel);
+            m_VowelTypeDictionary.Add("ㅢ",VowelType.DarkVowel);
 
             m_VowelTypeDictionary.Add("ㅡ",VowelType.NeutralVowel);
             m_VowelTypeDictionary.Add("ㅣ",VowelType.NeutralVowel);

@@ -100,9 +100,9 @@ namespace LanguagePatternsdd
         public void Clean()
         {
 
-            // Sorting first keeps equal frequencies next to each other, so each group holds one
-            // frequency count.
-            this.m_List.Sort();
+            // Sorting by frequency, then shorter patterns first, keeps equal frequencies next to
+            // each other, so each group holds one frequency count.
+            this.m_List.Sort(delegate (PatternUnit a, PatternUnit b) { int c = a.FrequencyCount.CompareTo(b.FrequencyCount); return c != 0 ? c : ((IComparable)a).CompareTo(b); });
             int t = 0;
             List<PatternUnitCollection> Dll = new List<PatternUnitCollection>();
 
@@ -117,9 +117,9 @@ namespace LanguagePatternsdd
                 if (count != t && Temp.m_List.Count > 0)
                 {
                     Dll.Add(Temp);
-                    t = count;
                     Temp = new PatternUnitCollection();
                 }
+                t = count;
                 Temp.m_List.Add(m_List[i].Clone());
 
             }
@@ -146,19 +146,19 @@ namespace LanguagePatternsdd
                 }
                 List<int> itemtoberemoved = new List<int>();
                 Dictionary<int, int> InListtemToBeCheck = new Dictionary<int, int>();
-                // Each index is checked only against the first solid pattern that reaches it.
-                // Later ones skip it through InListtemToBeCheck.
+                // Each shorter index is marked once, by the first longer solid pattern that holds
+                // it. Later ones skip it through InListtemToBeCheck.
                 for (int x = 0; x < tumc.m_List.Count; x++)
                 {
                     for (int y = x + 1; y < IndexList.Count; y++)
                     {
                         int Index = IndexList[y];
-                        if (InListtemToBeCheck.ContainsKey(Index) == false)
+                        if (InListtemToBeCheck.ContainsKey(IndexList[x]) == false)
                         {
-                            InListtemToBeCheck.Add(Index, 1);
-                            if (Dll[j].m_List[Index].RemoveThisItem(tumc.m_List[x]))
+                            if (tumc.m_List[x].RemoveThisItem(Dll[j].m_List[Index]))
                             {
-                                itemtoberemoved.Add(Index);
+                                InListtemToBeCheck.Add(IndexList[x], 1);
+                                itemtoberemoved.Add(IndexList[x]);
                             }
                         }
                     }

@@ -128,7 +128,7 @@ namespace LanguagePatternsdd
                 }
             }
 
-            // Window of up to 20 entries each side, e.g. a match at 30 takes items 10 to 49.
+            // Window of up to 20 entries each side, e.g. a match at 30 takes items 10 to 50.
             int offset = 20;
             int left = m_nearest - offset;
             int right = m_nearest + offset;
@@ -137,7 +137,7 @@ namespace LanguagePatternsdd
             if (right > this.m_List.Count - 1) { right = this.m_List.Count - 1; }
 
             //add range to the list
-            for (int i = left; i < right; i++)
+            for (int i = left; i <= right; i++)
             {
                 m_TempList.Add(m_List[i].Clone());
 

@@ -26,7 +26,7 @@ namespace LanguagePatternsdd
         }
         public int GetWordCount(string data)
         {
-            string startPattern = @"\W+";
+            string startPattern = @"\w+";
 
             int count = 0;
             RegexOptions myRegexOptions = RegexOptions.Singleline;
@@ -639,9 +639,8 @@ namespace LanguagePatternsdd
                 + "<tuv xml:lang='ko-KR'><seg><%%KOREAN%%></seg></tuv>\r\n"
                 + "</tu>";
             string fileEnd = "</body>\r\n</tmx>";
-            // StreamWriter with these arguments writes UTF-8, while the declaration line says
-            // UTF-16.
-            StreamWriter sw = new StreamWriter(filename, false);
+            // Written in UTF-16, as the declaration line says.
+            StreamWriter sw = new StreamWriter(filename, false, Encoding.Unicode);
             sw.AutoFlush = true;
             sw.WriteLine(fileBeginning);
             for (int i = 0; i < this.MemoryList.Count; i++)
@@ -726,9 +725,9 @@ namespace LanguagePatternsdd
             return resultCollection;
         }
         /// <summary>
-        /// With exactphrase, the phrase must be surrounded by non-word characters, so a phrase at
-        /// the very start or end of the stored text does not match. Without it, a plain substring
-        /// test is used.
+        /// With exactphrase, the escaped phrase must be surrounded by non-word characters; the stored
+        /// text is padded as in TextContainsPhrase, so a phrase at its very start or end matches.
+        /// Without it, a plain substring test is used.
         /// </summary>
         public List<TranslationMemoryUnit> SearchMemoryC(bool exactphrase, bool English, string phrase)
         {
@@ -744,17 +743,9 @@ namespace LanguagePatternsdd
                 }
                 if (exactphrase)
                 {
-                    StringBuilder re = new StringBuilder();
-
-                    for (int j = 0; j < cleanPhrase.Length; j++)
-                    {
-                        re.Append(@"\" + cleanPhrase[j]);
-                    }
                     bool foundMatch = false;
-                    // The phrase goes into the regular expression unescaped, so characters with
-                    // regex meaning act as regex syntax.
-                    string startPattern = @"\W" + cleanPhrase + @"\W";
-                    foreach (Match myMatch in Regex.Matches(memoryString, startPattern, RegexOptions.Singleline))
+                    string startPattern = @"\W" + Regex.Escape(cleanPhrase) + @"\W";
+                    foreach (Match myMatch in Regex.Matches("." + memoryString + ".", startPattern, RegexOptions.Singleline))
                     {
                         foundMatch = true;
                     }

@@ -21,7 +21,7 @@ namespace LanguagePatternsdd
         {
             string pattern = "";
 
-            if (m_pattern == RegExPatterns.WordPattern1)
+            if (m_pattern == RegExPatterns.BasicWordPattern)
             {
                 pattern = @"\w+";
 

@@ -319,3 +319,14 @@ namespace Tests
         }
     }
 }
+
+namespace Tests
+{
+    public class LanguagePatternsddTests : LanguagePatternsCopyJobs
+    {
+        protected override Type Find(string name)
+        {
+            return typeof(LanguagePatternsdd.TranslationMemoryCollection).Assembly.GetType("LanguagePatternsdd." + name);
+        }
+    }
+}
