@@ -22,6 +22,7 @@ namespace Examples
                 case "LanguagePatterns": LanguagePatternsExample.Run(rest); return 0;
                 case "LanguagePatterns2": LanguagePatterns2Example.Run(rest); return 0;
                 case "LanguagePatternsdd": LanguagePatternsddExample.Run(rest); return 0;
+                case "ParallelTextCompare": ParallelTextCompareExample.Run(rest); return 0;
                 default:
                     Console.WriteLine("usage: Examples.exe <library folder> <arguments>");
                     return 1;
