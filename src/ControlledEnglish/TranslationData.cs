@@ -9,6 +9,8 @@ using System.Collections.Specialized;
 using System.Text.RegularExpressions;
 using System.Text;
 using DataBaseBuster;
+using TranslationHelper;
+using WordListCreator2.Classes;
 namespace ControlledEnglish
 {
     public class TranslationData
@@ -519,9 +521,8 @@ namespace ControlledEnglish
 
         /// <summary>
         /// Returns the consecutive segments whose XmlData carries the given PIndex, searching from
-        /// one before TagIndex. A matching segment must exist at or after the start point: the
-        /// first loop has no upper bound and indexes past the end otherwise. With TagIndex -1 it
-        /// starts at index -1, which throws.
+        /// one before TagIndex. With no matching segment at or after the start point the list is
+        /// empty. With TagIndex -1 it starts at index -1, which throws.
         /// </summary>
         public List<Segment> GetAllMatchingPIndexes(int PIndex)
         {
@@ -534,7 +535,7 @@ namespace ControlledEnglish
             }
             // Get Begin Index
             bool Finished = false;
-            while (!Finished)
+            while (!Finished && BeginIndex < SegmentList.Count)
             {
                 {
                     DataBaseBuster.Atom atom = new Atom();

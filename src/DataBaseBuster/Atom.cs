@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Data.OleDb;
 using System.Data;
+using System.Text.RegularExpressions;
 
 namespace DataBaseBuster 
 {
@@ -22,8 +23,38 @@ namespace DataBaseBuster
             this.PIndex             = -1;
         }
 
+        /// <summary>
+        /// Reads a paragraph in the form
+        /// &lt;paragraph PIndex="3"&gt;&lt;text&gt;Click &lt;tag id="1" data="..."/&gt; here&lt;/text&gt;&lt;/paragraph&gt;:
+        /// Text is the content of &lt;text&gt; without its inline tags, and each tag becomes a
+        /// TagElement at its offset in Text, keeping the tag as it stood, so GetTaggedText gives
+        /// the content back. data is base64 of UTF-16LE bytes.
+        /// </summary>
         public void Load(string XmlText)
         {
+            this.XmlData            = XmlText;
+            this.TagElementList     = new List<TagElement>();
+            Match textMatch         = Regex.Match(XmlText, "<text>(.*)</text>", RegexOptions.Singleline);
+            Match indexMatch        = Regex.Match(XmlText.Substring(0, textMatch.Success ? textMatch.Index : XmlText.Length), "PIndex=\"(-?\\d+)\"");
+            this.PIndex             = indexMatch.Success ? int.Parse(indexMatch.Groups[1].Value) : -1;
+
+            string content          = textMatch.Groups[1].Value;
+            StringBuilder plainText = new StringBuilder();
+            int afterLastTag        = 0;
+            foreach (Match tag in Regex.Matches(content, "<[^>]*>"))
+            {
+                plainText.Append(content.Substring(afterLastTag, tag.Index - afterLastTag));
+                TagElement element  = new TagElement();
+                element.Position    = plainText.Length;
+                element.Text        = tag.Value;
+                element.ID          = Regex.Match(tag.Value, "\\bid=\"([^\"]*)\"").Groups[1].Value;
+                element.data        = Regex.Match(tag.Value, "\\bdata=\"([^\"]*)\"").Groups[1].Value;
+                element.SetData();
+                this.TagElementList.Add(element);
+                afterLastTag        = tag.Index + tag.Length;
+            }
+            plainText.Append(content.Substring(afterLastTag));
+            this.Text               = plainText.ToString();
         }
 
         /// <summary>
@@ -194,7 +225,7 @@ namespace DataBaseBuster
 
             for (int i = StartSearchIndex; i < ByteData.Length+1; i++)
             {
-                if ((i + SequenceToFind.Length) < ByteData.Length)
+                if ((i + SequenceToFind.Length) <= ByteData.Length)
                 {
                     bool ItIsThisSequence = true;
                     for (int j = 0; j < SequenceToFind.Length; j++)
@@ -366,7 +397,7 @@ namespace DataBaseBuster
             int     index           = GetIndexOfFirstByteSequence(ByteArray, GetFlag, 0);
             int     secondIndex     = GetIndexOfFirstByteSequence(ByteArray, GetFlag, index + GetFlag.Length);
             int     thirdIndex      = GetIndexOfFirstByteSequence(ByteArray, GetFlag, secondIndex + GetFlag.Length);
-            byte[]  returnValue     = GetSubArrayOfByteArray(ByteArray, secondIndex + GetFlag.Length, thirdIndex - secondIndex);
+            byte[]  returnValue     = GetSubArrayOfByteArray(ByteArray, secondIndex + GetFlag.Length, thirdIndex - secondIndex - GetFlag.Length);
 
             return returnValue;
         }
@@ -378,7 +409,7 @@ namespace DataBaseBuster
             int     secondIndex     = GetIndexOfFirstByteSequence(ByteArray, GetFlag, index + GetFlag.Length);
             int     thirdIndex      = GetIndexOfFirstByteSequence(ByteArray, GetFlag, secondIndex + GetFlag.Length);
             int     fourthIndex     = GetIndexOfFirstByteSequence(ByteArray, GetFlag, thirdIndex + GetFlag.Length);
-            byte[]  returnValue     = GetSubArrayOfByteArray(ByteArray, thirdIndex + GetFlag.Length, fourthIndex - thirdIndex);
+            byte[]  returnValue     = GetSubArrayOfByteArray(ByteArray, thirdIndex + GetFlag.Length, fourthIndex - thirdIndex - GetFlag.Length);
 
             return returnValue;
         }
