@@ -84,6 +84,56 @@ namespace Tests
             return (List<Segment>)group.Data.SegmentList;
         }
 
+        protected const string LoaderData = StandIn.Languages;
+
+        protected static string LoaderParagraphs()
+        {
+            return StandIn.Paragraph(101, 1, 10, 1, "Open the file. Then save it.")
+                + StandIn.Paragraph(102, 2, 10, 1, "Print: now.", "X'48006900'")
+                + StandIn.Paragraph(103, 3, 10, 2, "Done already.")
+                + StandIn.Paragraph(201, 1, 11, 2, "파일을 여세요.")
+                + StandIn.Paragraph(202, 2, 11, 1, "");
+        }
+
+        [Fact]
+        public void LoadsAProjectFromTheDatabase()
+        {
+            using (new StandIn(LoaderData + LoaderParagraphs()))
+            {
+                dynamic data = New("TranslationData");
+                int rows = 0;
+                var boxes = FormDriver.AnsweringMessageBoxes(() => rows = data.FillLanguageSegmentsFromDatabase("11", "10"));
+                Assert.Equal(2, rows);
+                Assert.Equal("1", boxes.Last());
+                Assert.Contains("Print: now.", boxes);
+                List<Segment> segments = data.SegmentList;
+                Assert.Equal(new[] { "Print: now." }, segments.Select(s => s.SourceEnglish).ToArray());
+                Assert.Equal(2, segments[0].DataBase_PIndex);
+                Assert.Equal(102, segments[0].DataBase_Id);
+                Assert.Equal(-2, segments[0].Status);
+
+                dynamic sentences = New("TranslationData");
+                FormDriver.AnsweringMessageBoxes(() => sentences.FillLanguageSegmentsFromDatabaseSingleSentences("11", "10"));
+                List<Segment> pieces = sentences.SegmentList;
+                Assert.Equal(new[] { "Print:", "now." }, pieces.Select(s => s.SourceEnglish).ToArray());
+                Assert.Equal(new[] { 0, 1 }, pieces.Select(s => s.PIndex_SubCount).ToArray());
+            }
+        }
+
+        [Fact]
+        public void ReadsBinaryTextAndRows()
+        {
+            using (new StandIn(LoaderData + LoaderParagraphs()))
+            {
+                dynamic data = New("TranslationData");
+                Assert.Equal("Hi", (string)data.ConvertBinaryUnicodeDataToString("102"));
+                Assert.Equal("", (string)data.ConvertBinaryUnicodeDataToString("101"));
+                System.Data.DataSet set = data.GetDataSet("SELECT Id, LangCountry FROM [dbo].[Languages] ORDER BY Id");
+                Assert.Equal(new object[] { 10, 1033 }, set.Tables[0].Rows[0].ItemArray);
+                Assert.Equal(3, set.Tables[0].Rows.Count);
+            }
+        }
+
         [Fact]
         public void DuplicatesTakeTheMastersTranslation()
         {
@@ -225,6 +275,50 @@ namespace Tests
         protected override Type Find(string name)
         {
             return typeof(ControlledEnglish.TranslationData).Assembly.GetType("ControlledEnglish." + name);
+        }
+
+        [Fact]
+        public void BuildsAMemoryFileFromTheDatabase()
+        {
+            using (new StandIn(LoaderData + LoaderParagraphs()))
+            {
+                List<DataBaseLanguageRecordMatch> matches = new DatabaseExtractor().GetLanguageIdMatches();
+                Assert.Single(matches);
+                Assert.Equal(10, matches[0].EnglishRecord.Id);
+                Assert.Equal(11, matches[0].KoreanRecord.Id);
+
+                string file = Path.Combine(Folder, "memory.xml");
+                new DatabaseExtractor().ExtractDataBaseTranslations(file);
+                List<Segment> pairs = OpenGroup(file);
+                Assert.Equal(new[] { "Open the file. Then save it.|파일을 여세요." }, pairs.Select(s => s.SourceEnglish + "|" + s.Translation).ToArray());
+            }
+        }
+
+        [Fact]
+        public void LoadsEveryParagraphWithItsTranslation()
+        {
+            using (new StandIn(LoaderData + LoaderParagraphs()))
+            {
+                ControlledEnglish.TranslationData data = new ControlledEnglish.TranslationData();
+                FormDriver.AnsweringMessageBoxes(() => data.FillLanguageSegmentsFromDatabaseGetAll("11", "10"));
+                Assert.Equal(new[] { "Open the file. Then save it.|파일을 여세요.", "Print: now.|", "Done already.|" },
+                    data.SegmentList.Select(s => s.SourceEnglish + "|" + s.Translation).ToArray());
+                Assert.Equal(2, data.SegmentList[0].KorId_ParagraphState);
+                Assert.Equal(1, data.SegmentList[0].EngId_ParagraphState);
+            }
+        }
+
+        [Fact]
+        public void DirectAccessReadsAndUpdates()
+        {
+            using (new StandIn(LoaderData + LoaderParagraphs()))
+            {
+                DataBaseCommunicator communicator = new DataBaseCommunicator();
+                System.Data.DataSet set = communicator.GetDataSet("SELECT Id FROM [dbo].[Paragraphs] WHERE Id_ParagraphState=@State ORDER BY Id", "@State", 2);
+                Assert.Equal(new[] { 103, 201 }, set.Tables[0].Rows.Cast<System.Data.DataRow>().Select(r => (int)r[0]).ToArray());
+                communicator.Execute("UPDATE [dbo].[Paragraphs] SET Id_ParagraphState=3 WHERE Id=101");
+                Assert.Equal(3, (int)communicator.GetDataSet("SELECT Id_ParagraphState FROM [dbo].[Paragraphs] WHERE Id=@Id", "@Id", "101").Tables[0].Rows[0][0]);
+            }
         }
 
         [Fact]

@@ -50,6 +50,31 @@ namespace Tests
             Assert.Equal(answers.Length, next);
         }
 
+        /// <summary>
+        /// Runs action, closing each message box it shows as a person would; returns their texts.
+        /// </summary>
+        public static List<string> AnsweringMessageBoxes(Action action)
+        {
+            List<string> shown = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 20;
+            timer.Tick += (s, e) =>
+            {
+                foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    if (form.GetType().Name == "MessageBoxForm" && form.Visible)
+                    {
+                        shown.Add(Get<string>(form, "msgbox_text"));
+                        form.Close();
+                    }
+                }
+            };
+            timer.Start();
+            try { action(); }
+            finally { timer.Stop(); timer.Dispose(); }
+            return shown;
+        }
+
         public static T Get<T>(object owner, string field)
         {
             Type type = owner.GetType();
