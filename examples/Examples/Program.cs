@@ -24,6 +24,7 @@ namespace Examples
                 case "LanguagePatternsdd": LanguagePatternsddExample.Run(rest); return 0;
                 case "ParallelTextCompare": ParallelTextCompareExample.Run(rest); return 0;
                 case "ControlledEnglish": ControlledEnglishExample.Run(rest); return 0;
+                case "ControlledEnglish2": ControlledEnglish2Example.Run(rest); return 0;
                 default:
                     Console.WriteLine("usage: Examples.exe <library folder> <arguments>");
                     return 1;

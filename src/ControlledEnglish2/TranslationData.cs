@@ -8,6 +8,9 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Globalization;
 using System.Collections.Specialized;
+using ControlledEnglish;
+using DataBaseBuster;
+using WordListCreator2.Classes;
 
 namespace ControlledEnglish2
 {

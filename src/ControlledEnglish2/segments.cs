@@ -13,6 +13,12 @@ namespace ControlledEnglish2
         public DataBaseConnectionInformation()
         {
             ConnStr = "";
+            // A connection string configured in the environment replaces the empty default.
+            string configured = System.Environment.GetEnvironmentVariable("TRANSLATION_SERVER_CONNECTION");
+            if (!string.IsNullOrEmpty(configured))
+            {
+                ConnStr = configured;
+            }
         }
     }
 
