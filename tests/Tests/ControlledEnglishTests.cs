@@ -13,27 +13,8 @@ namespace Tests
     /// The segment-file jobs that ControlledEnglish and ControlledEnglish2 both offer through their
     /// own TranslationData and SegmentGroup (both hold ControlledEnglish.Segment).
     /// </summary>
-    public abstract class SegmentFileJobs : IDisposable
+    public abstract class SegmentFileJobs : CopyJobs
     {
-        protected abstract Type Find(string name);
-
-        protected readonly string Folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-
-        protected SegmentFileJobs()
-        {
-            Directory.CreateDirectory(Folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(Folder, true);
-        }
-
-        protected dynamic New(string name)
-        {
-            return Activator.CreateInstance(Find(name));
-        }
-
         public static Segment Seg(string source, string controlled = "", string translation = "", int status = 0, string xmlData = "")
         {
             Segment segment = new Segment();

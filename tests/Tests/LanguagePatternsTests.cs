@@ -13,27 +13,8 @@ namespace Tests
     /// (LanguagePatterns, LanguagePatterns2, LanguagePatternsdd), which hold the same classes in
     /// their own namespaces.
     /// </summary>
-    public abstract class LanguagePatternsJobs : IDisposable
+    public abstract class LanguagePatternsJobs : CopyJobs
     {
-        protected abstract Type Find(string name);
-
-        protected readonly string Folder = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
-
-        protected LanguagePatternsJobs()
-        {
-            Directory.CreateDirectory(Folder);
-        }
-
-        public void Dispose()
-        {
-            Directory.Delete(Folder, true);
-        }
-
-        protected dynamic New(string name)
-        {
-            return Activator.CreateInstance(Find(name));
-        }
-
         protected object Enum(string type, string value)
         {
             return System.Enum.Parse(Find(type), value);
