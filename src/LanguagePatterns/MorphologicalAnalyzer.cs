@@ -423,9 +423,9 @@ namespace LanguagePatterns
                     this.m_List.Add(m_list[i].m_List[j].Clone());
                 }
             }
-            // The dictionary is rebuilt because m_List was replaced above.
-            this.CreateSelfDictionary();
+            // The dictionary is rebuilt after the sort because m_List was replaced above.
             this.m_List.Sort();
+            this.CreateSelfDictionary();
         }
     }
     /// <summary>
@@ -518,11 +518,11 @@ namespace LanguagePatterns
         public bool RemoveThisItem(PatternUnit m_unit)
         {
             // Example: this unit "11" with "big dog " and frequency 4, against the unit "111" with
-            // "the big dog " and frequency 4, returns true. The containment test is a
-            // culture-sensitive substring search.
+            // "the big dog " and frequency 4, returns true. This unit's instance must stand in the
+            // other's from a word start, so "he " is not found inside "the dog ".
             if (m_unit.ContainsASolidPattern() && this.IsTheSmallerPattern(m_unit) && this.FrequencyCount == m_unit.FrequencyCount)
             {
-                if (m_unit.PatternInstance.IndexOf(this.PatternInstance) > -1)
+                if ((" " + m_unit.PatternInstance).IndexOf(" " + this.PatternInstance) > -1)
                 {
                     return true;
                 }

@@ -93,7 +93,7 @@ namespace LanguagePatterns2
 
 		/// <summary>
 		/// True only when both units are solid, this one's mask is shorter, the counts are equal
-		/// and this text occurs in the other's text.
+		/// and this text occurs in the other's text from a word start.
 		/// </summary>
 		public bool RemoveThisItem(PatternUnit m_unit)
 		{
@@ -104,7 +104,7 @@ namespace LanguagePatterns2
                 if (this.IsTheSmallerPattern(m_unit) && this.FrequencyCount == m_unit.FrequencyCount)
 				{
 
-                    if (m_unit.PatternInstance.IndexOf(this.PatternInstance) > -1)
+                    if ((" " + m_unit.PatternInstance).IndexOf(" " + this.PatternInstance) > -1)
 					{
 						return true;
 					}

@@ -196,10 +196,9 @@ namespace LanguagePatterns2
 			}
 
 
-			// The index is rebuilt before the final sort, so it maps keys to the order before
-			// sorting.
-			this.CreateSelfDictionary();
+			// The index is rebuilt after the final sort, so it maps keys to the sorted order.
 			m_List.Sort();
+			this.CreateSelfDictionary();
 
 		}
 

@@ -181,9 +181,9 @@ namespace LanguagePatternsdd
                     }
                 }
             // The list has been rebuilt, so the old indexes are stale and the key index must be
-            // rebuilt.
-            CreateSelfDictionary();
+            // rebuilt after the sort.
             m_List.Sort();
+            CreateSelfDictionary();
 
         }
     }

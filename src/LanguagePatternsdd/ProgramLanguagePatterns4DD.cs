@@ -113,8 +113,8 @@ namespace LanguagePatternsdd
 
         /// <summary>
         /// Returns true only when all hold: the other unit is solid, this Pattern is strictly
-        /// shorter, the counts are equal, and the other instance contains this one. An empty
-        /// PatternInstance is found at index 0 in any string, so it always counts as contained.
+        /// shorter, the counts are equal, and the other instance contains this one from a word
+        /// start. An empty PatternInstance is always found, so it always counts as contained.
         /// </summary>
         public bool RemoveThisItem(PatternUnit m_unit)
         {
@@ -122,7 +122,7 @@ namespace LanguagePatternsdd
                IsTheSmallerPattern(m_unit) &&
                FrequencyCount == m_unit.FrequencyCount)
             {
-                if (m_unit.PatternInstance.IndexOf(PatternInstance) > -1)
+                if ((" " + m_unit.PatternInstance).IndexOf(" " + PatternInstance) > -1)
                 {
                     return true;
                 }

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 
 namespace ParallelTextCompare
@@ -18,7 +19,7 @@ namespace ParallelTextCompare
     public class SolverE : SolverA
     {
         /// <summary>
-        /// The distinct words of the chosen side come sorted alphabetically, so every word that
+        /// The distinct words of the chosen side are sorted ordinally, so every word that
         /// starts with a word s follows it directly: each longer one adds one to the count of its
         /// ending, and the first word that does not start with s ends the search for s. Endings
         /// counted fewer than MinNumberOfSamePostfixEndings times are dropped; the rest come most
@@ -27,12 +28,13 @@ namespace ParallelTextCompare
         public List<MatchUnit> GetPostFixList(EntryCollection m_collection, bool UseLanguageAasSource, int MinNumberOfSamePostfixEndings)
         {
             List<MatchUnit> words = GetSingleWordList(m_collection, UseLanguageAasSource, "[\\w']+");
+            words.Sort(delegate (MatchUnit a, MatchUnit b) { return string.CompareOrdinal(a.word, b.word); });
             Dictionary<string, int> counts = new Dictionary<string, int>();
             List<string> endings = new List<string>();
             for (int i = 0; i < words.Count; i++)
             {
                 string s = words[i].word;
-                for (int j = i + 1; j < words.Count && words[j].word.StartsWith(s); j++)
+                for (int j = i + 1; j < words.Count && words[j].word.StartsWith(s, StringComparison.Ordinal); j++)
                 {
                     if (words[j].word.Length > s.Length)
                     {

@@ -31,7 +31,7 @@ namespace PureTranliteration
                 "T,D,TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\n" +
                 "L,R,LG,LL,LT,LL,LM,LB,LS,LCH,LCH',LK',LT',LP',RH,LKK,LTT,LPP,LSS,LTCH,\r\n" +
                 "M,M,MG,MN,MD,MN,MM,MB,MS,MJ,MCH',MK',MT',MP',MH,MKK,MTT,MPP,MSS,MTCH,\r\n" +
-                "P,B,PK,MN,PT,MN,MM,PP,PS,PCH,PCH',PK',PT',PP',PH,PKK,PTT,DPP,PSS,PTCH,\r\n" +
+                "P,B,PK,MN,PT,MN,MM,PP,PS,PCH,PCH',PK',PT',PP',PH,PKK,PTT,PPP,PSS,PTCH,\r\n" +
                 "T,S,TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\n" +
                 "NG,NG,NGG,NGN,NGD,NGN,NGM,NGB,NGS,NGJ,NGCH',NGK',NGT',NGP',NGH,NGKK,NGTT,NGPP,NGSS,NGTCH,\r\n" +
                 "T,J,TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\n" +

@@ -25,7 +25,7 @@ namespace PureTranliteration2
             // The chart text has 20 rows of 20 comma-terminated cells, so splitting on commas
             // yields 400 cells plus one empty tail entry; every cell must stay in place, because
             // adding or dropping one comma shifts every later cell.
-            String s = "*,*,K,N,T,R,M,P,S,CH,CH',K',T',P',H,KK,TT,PP,SS,TCH,\r\nK,G,KK,NGN,KT,NGN,NGM,KP,KS,KCH,KCH',KK',KT',KP',KH,KKK,KTT,KPP,KSS,KTCH,\r\nN,N,NG,NN,ND,LL,NM,NB,NS,NJ,NCH',NK',NT',NP',NH,NKK,NTT,NPP,NSS,NTCH,\r\nT,D,TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\nL,R,LG,LL,LT,LL,LM,LB,LS,LCH,LCH',LK',LT',LP',RH,LKK,LTT,LPP,LSS,LTCH,\r\nM,M,MG,MN,MD,MN,MM,MB,MS,MJ,MCH',MK',MT',MP',MH,MKK,MTT,MPP,MSS,MTCH,\r\nP,B,PK,MN,PT,MN,MM,PP,PS,PCH,PCH',PK',PT',PP',PH,PKK,PTT,DPP,PSS,PTCH,\r\nT,S,TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\nNG,NG,NGG,NGN,NGD,NGN,NGM,NGB,NGS,NGJ,NGCH',NGK',NGT',NGP',NGH,NGKK,NGTT,NGPP,NGSS,NGTCH,\r\nT,J,TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\nT,CH',TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\nK,K',KK,NGN,KT,KR,NGM,KP,KS,KCH,KCH',KK',KT',KP',KH,KKK,KTT,KPP,KSS,KTCH,\r\nT,T',TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\nP,P',PK,MN,PT,PR,MM,PP,PS,PCH,PCH',PK',PT',PP',PH,PKK,PTT,PPP,PSS,PTCH,\r\n*,H,K',NN,T',R,NM,B,S,CH',CH',K',T',P',H,KK,TT,PP,SS,TCH,\r\nK,KK,KK,NGN,KT,KR,NGM,KP,KS,KCH',KCH',KK',KT',KP',KH,KKK,KTT,KPP,KSS,KTCH,\r\n*,TT,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,\r\n*,PP,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,\r\nT,S/SS,TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\n*,TCH,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,";
+            String s = "*,*,K,N,T,R,M,P,S,CH,CH',K',T',P',H,KK,TT,PP,SS,TCH,\r\nK,G,KK,NGN,KT,NGN,NGM,KP,KS,KCH,KCH',KK',KT',KP',KH,KKK,KTT,KPP,KSS,KTCH,\r\nN,N,NG,NN,ND,LL,NM,NB,NS,NJ,NCH',NK',NT',NP',NH,NKK,NTT,NPP,NSS,NTCH,\r\nT,D,TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\nL,R,LG,LL,LT,LL,LM,LB,LS,LCH,LCH',LK',LT',LP',RH,LKK,LTT,LPP,LSS,LTCH,\r\nM,M,MG,MN,MD,MN,MM,MB,MS,MJ,MCH',MK',MT',MP',MH,MKK,MTT,MPP,MSS,MTCH,\r\nP,B,PK,MN,PT,MN,MM,PP,PS,PCH,PCH',PK',PT',PP',PH,PKK,PTT,PPP,PSS,PTCH,\r\nT,S,TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\nNG,NG,NGG,NGN,NGD,NGN,NGM,NGB,NGS,NGJ,NGCH',NGK',NGT',NGP',NGH,NGKK,NGTT,NGPP,NGSS,NGTCH,\r\nT,J,TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\nT,CH',TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\nK,K',KK,NGN,KT,KR,NGM,KP,KS,KCH,KCH',KK',KT',KP',KH,KKK,KTT,KPP,KSS,KTCH,\r\nT,T',TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\nP,P',PK,MN,PT,PR,MM,PP,PS,PCH,PCH',PK',PT',PP',PH,PKK,PTT,PPP,PSS,PTCH,\r\n*,H,K',NN,T',R,NM,B,S,CH',CH',K',T',P',H,KK,TT,PP,SS,TCH,\r\nK,KK,KK,NGN,KT,KR,NGM,KP,KS,KCH',KCH',KK',KT',KP',KH,KKK,KTT,KPP,KSS,KTCH,\r\n*,TT,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,\r\n*,PP,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,\r\nT,S/SS,TK,NN,TT,TR,NM,TP,TS,TCH,TCH',TK',TT',TP',TH,TKK,TTT,TPP,TSS,TTCH,\r\n*,TCH,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,*,";
             chart = new string[20, 20];
             // The CRLF pairs stay attached to the first cell of each row after the split, which is
             // why each cell is trimmed below.
@@ -470,10 +470,9 @@ namespace PureTranliteration2
         
         public void RecordSpecialCases(string word)
         {
-            // new strings need to be recorded in c:/specialcases.txt file.
+            // new strings are recorded in specialcases.txt in the current folder.
             string strFileOfSpecialcases = @"specialcases.txt";
-            // Opens the file in append mode, so each call adds one line; writing to the root of
-            // the C drive can throw UnauthorizedAccessException without the needed rights.
+            // Opens the file in append mode and creates it if it is missing, so each call adds one line.
             StreamWriter swRecorder = new StreamWriter(strFileOfSpecialcases, true);
             swRecorder.WriteLine(word);
             swRecorder.Close();

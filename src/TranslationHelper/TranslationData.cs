@@ -500,7 +500,7 @@ namespace TranslationHelper
             SourceTranslationData.Save(outputfile);
         }
 		/// <summary>
-		/// Only later segments that are still None or Untouched are marked, and each points to the
+		/// Only later segments that are still NotSet or Untouched are marked, and each points to the
 		/// lowest earlier index with an identical EditedSource. Read-only segments never act as the
 		/// first instance.
 		/// </summary>

@@ -52,7 +52,7 @@ namespace WordListCreator
             for(int i=0 ; i < mc.Count ;i++)
             {
                 string temp = mc[i].Value;
-                string key = temp.ToLower();
+                string key = temp.Trim().ToLower();
                 if(!sd.ContainsKey(key))
                 {
                     sd.Add(key,"1");

@@ -126,6 +126,19 @@ namespace Tests
             }
             clean.Clean();
             Assert.Equal(new[] { "the big cat " }, ((IEnumerable)clean.m_List).Cast<dynamic>().Select(u => (string)u.PatternInstance).ToArray());
+
+            // "he " is a word of its own, not a part of "the dog ", and Merge after Clean finds the unit it names.
+            dynamic units = New("PatternUnitCollection");
+            units.Merge(search.SearchForPatternsWithSpecificPattern("1", "the dog ran. he ran. the dog sat. he sat."));
+            units.Merge(search.SearchForPatternsWithSpecificPattern("11", "the dog ran. he ran. the dog sat. he sat."));
+            units.Clean();
+            var kept = ((IEnumerable)units.m_List).Cast<dynamic>().ToDictionary(u => (string)u.PatternInstance, u => (int)u.FrequencyCount);
+            Assert.Equal(2, kept["he "]);
+            Assert.False(kept.ContainsKey("the "));
+            dynamic one = New("PatternUnitCollection");
+            one.Merge(search.SearchForPatternsWithSpecificPattern("1", "he"));
+            units.Merge(one);
+            Assert.Equal(3, ((IEnumerable)units.m_List).Cast<dynamic>().Single(u => (string)u.PatternInstance == "he ").FrequencyCount);
         }
 
         protected dynamic WordPairs()

@@ -77,6 +77,8 @@ namespace Tests
             Assert.Equal(new[] { "ed 2", "ing 2" }, endings.Select(m => m.word + " " + m.frequency).ToArray());
             Assert.Empty(solver.SolveEGetPostFix(true, 3));
             Assert.Empty(solver.SolveEGetPostFix(false, 1));
+            var german = Solver("Haus Hauses Häuser Kind Kindes Kinder|x").SolveEGetPostFix(true, 2);
+            Assert.Equal(new[] { "es 2" }, german.Select(m => m.word + " " + m.frequency).ToArray());
         }
 
         [Fact]

@@ -25,6 +25,7 @@ namespace Tests
             Assert.Equal("Hanguk", t.Transliterate("한국"));
             Assert.Equal("Inch'o'n", t.Transliterate("인천"));
             Assert.Equal("Ppang", t.Transliterate("빵"));
+            Assert.Equal("Papppang", t.Transliterate("밥빵")); // ㅂ+ㅃ => PPP, as ㅍ+ㅃ
             Assert.Equal("Seoul", t.Transliterate("서울"));
         }
 

@@ -43,6 +43,10 @@ namespace Tests
             FormDriver.Click(tool, "button2");
             Assert.Equal(new[] { "2\tthe", "1\tand", "1\tcat", "1\that" }, Items(tool));
             Assert.StartsWith("Total: 5", FormDriver.Get<Label>(tool, "label1").Text);
+            FormDriver.Get<TextBox>(tool, "textBox1").Text = "One. Two. One.\r\nTwo.";
+            FormDriver.Get<ComboBox>(tool, "comboBox1").SelectedIndex = 3; // Basic Sentence
+            FormDriver.Click(tool, "button2");
+            Assert.Equal(new[] { "2\tone.", "2\ttwo." }, Items(tool));
             tool.Close();
         }
 

@@ -85,7 +85,7 @@ namespace WordListCreator2.Classes
             for (int i = 0; i < m_matchCollection.Count; i++)
             {
                 string word = m_matchCollection[i].Value;
-                string wordLower = word.ToLower();
+                string wordLower = word.Trim().ToLower();
 
                 if (!my_dictionary.ContainsKey(wordLower))
                 {
