@@ -60,9 +60,7 @@ namespace ControlledEnglish
             for (i=0;i<allRecords.Count;i++)
             {
                 // A document key goes into the result list only when a second row for it turns up.
-                // A document with a single language row is never returned. A document with three
-                // or more rows is listed once for each extra row, so the caller sees the same
-                // match more than once.
+                // A document with a single language row is never returned.
                 string key = allRecords[i].Id_Document.ToString();
                 if (dict.ContainsKey(key))
                 {
@@ -77,7 +75,10 @@ namespace ControlledEnglish
                         dict[key].KoreanRecord = allRecords[i];
 
                     }
-                    keys.Add(key);
+                    if (!keys.Contains(key))
+                    {
+                        keys.Add(key);
+                    }
                 }
                 else
                 {

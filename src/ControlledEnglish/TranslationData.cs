@@ -522,12 +522,12 @@ namespace ControlledEnglish
         /// <summary>
         /// Returns the consecutive segments whose XmlData carries the given PIndex, searching from
         /// one before TagIndex. With no matching segment at or after the start point the list is
-        /// empty. With TagIndex -1 it starts at index -1, which throws.
+        /// empty.
         /// </summary>
         public List<Segment> GetAllMatchingPIndexes(int PIndex)
         {
             List<Segment> n = new List<Segment>();
-            int BeginIndex = TagIndex;
+            int BeginIndex = Math.Max(TagIndex, 0);
             int EndIndex = 0;
             if (BeginIndex > 0)
             {

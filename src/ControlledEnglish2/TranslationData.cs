@@ -584,7 +584,7 @@ namespace ControlledEnglish2
         public List<Segment> GetAllMatchingPIndexes(int PIndex)
         {
             List<Segment> foundMatches = new List<Segment>();
-            int mmm = TagIndex;
+            int mmm = Math.Max(TagIndex, 0);
             int xmm = 0;
 
             // The scan starts one before TagIndex so a tag sitting just after the paragraph start

@@ -26,9 +26,9 @@ namespace DataBaseBuster
         /// <summary>
         /// Reads a paragraph in the form
         /// &lt;paragraph PIndex="3"&gt;&lt;text&gt;Click &lt;tag id="1" data="..."/&gt; here&lt;/text&gt;&lt;/paragraph&gt;:
-        /// Text is the content of &lt;text&gt; without its inline tags, and each tag becomes a
-        /// TagElement at its offset in Text, keeping the tag as it stood, so GetTaggedText gives
-        /// the content back. data is base64 of UTF-16LE bytes.
+        /// Text is the unescaped content of &lt;text&gt; without its inline tags (&amp;amp; reads &amp;),
+        /// and each tag becomes a TagElement at its offset in Text, keeping the tag as it stood,
+        /// so GetTaggedText gives the content back unescaped. data is base64 of UTF-16LE bytes.
         /// </summary>
         public void Load(string XmlText)
         {
@@ -43,7 +43,7 @@ namespace DataBaseBuster
             int afterLastTag        = 0;
             foreach (Match tag in Regex.Matches(content, "<[^>]*>"))
             {
-                plainText.Append(content.Substring(afterLastTag, tag.Index - afterLastTag));
+                plainText.Append(System.Net.WebUtility.HtmlDecode(content.Substring(afterLastTag, tag.Index - afterLastTag)));
                 TagElement element  = new TagElement();
                 element.Position    = plainText.Length;
                 element.Text        = tag.Value;
@@ -53,7 +53,7 @@ namespace DataBaseBuster
                 this.TagElementList.Add(element);
                 afterLastTag        = tag.Index + tag.Length;
             }
-            plainText.Append(content.Substring(afterLastTag));
+            plainText.Append(System.Net.WebUtility.HtmlDecode(content.Substring(afterLastTag)));
             this.Text               = plainText.ToString();
         }
 

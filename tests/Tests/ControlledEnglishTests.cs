@@ -219,6 +219,7 @@ namespace Tests
 
             string tagged = Paragraph(7, "Press " + Tag("1", "<b>") + "OK");
             dynamic xml = Data(Seg("x", xmlData: Paragraph(6, "Plain")), Seg("y", xmlData: tagged), Seg("z", xmlData: Paragraph(7, "More")), Seg("w", xmlData: tagged));
+            Assert.Equal(new[] { "x" }, ((List<Segment>)xml.GetAllMatchingPIndexes(6)).Select(s => s.SourceEnglish).ToArray()); // before any tag
             xml.SetXmlDataMatches();
             Assert.Equal(1, (int)xml.GetXMLCount());
             xml.GoToNextSegmentXML();
@@ -261,7 +262,8 @@ namespace Tests
         [Fact]
         public void BuildsAMemoryFileFromTheDatabase()
         {
-            using (new StandIn(LoaderData + LoaderParagraphs()))
+            // A third language row (German) for the same document still gives one match.
+            using (new StandIn(LoaderData + "INSERT INTO dbo.Languages VALUES (13, 3, 7, 0, 1031);\n" + LoaderParagraphs()))
             {
                 List<DataBaseLanguageRecordMatch> matches = new DatabaseExtractor().GetLanguageIdMatches();
                 Assert.Single(matches);
@@ -361,6 +363,9 @@ namespace Tests
             Assert.Equal("1", atom.TagElementList[0].ID);
             Assert.Equal("<b>", atom.TagElementList[0].dataDecoded);
             Assert.Equal(content, atom.GetTaggedText().ToString());
+            atom.Load(Paragraph(4, "Save &amp; close " + Tag("1", "<b>") + "if A &lt; B."));
+            Assert.Equal("Save & close if A < B.", atom.Text);
+            Assert.Equal(13, atom.TagElementList[0].Position);
 
             Atom empty = new Atom();
             empty.Load("");
