@@ -746,7 +746,7 @@ namespace DataBaseBuster
         }
 
         /// <summary>
-        /// If ExecuteNonQuery throws, Close is not reached.
+        /// The connection is closed even if ExecuteNonQuery throws.
         /// </summary>
         public void Execute(string SQL)
         {
@@ -756,11 +756,16 @@ namespace DataBaseBuster
 
             System.Data.SqlClient.SqlConnection conn = new System.Data.SqlClient.SqlConnection(ConnectionString);
             System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(SQL, conn);
-            cmd.Connection.Open();
+            try
+            {
+                cmd.Connection.Open();
 
-            cmd.ExecuteNonQuery();
-
-            conn.Close();
+                cmd.ExecuteNonQuery();
+            }
+            finally
+            {
+                conn.Close();
+            }
 
         }
 
@@ -851,9 +856,15 @@ namespace DataBaseBuster
                         // The buffer is sent with the legacy Image type and its exact byte length.
                         cmd.Parameters.Add("@temp", System.Data.SqlDbType.Image, mynewbuffer.Length).Value = mynewbuffer;
 
-                        cmd.Connection.Open();
-                        cmd.ExecuteNonQuery();
-                        conn.Close();
+                        try
+                        {
+                            cmd.Connection.Open();
+                            cmd.ExecuteNonQuery();
+                        }
+                        finally
+                        {
+                            conn.Close();
+                        }
 
 
                         ssssss += "completed";

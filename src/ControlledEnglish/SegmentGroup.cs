@@ -71,8 +71,9 @@ namespace ControlledEnglish {
             //write translation data to string
             serializer.Serialize(writer, this.Data);
 
-            // StreamWriter overwrites an existing file at this path.
-            StreamWriter sw = new StreamWriter(filename);
+            // StreamWriter overwrites an existing file at this path, in the UTF-16 that the
+            // StringWriter's XML declaration names.
+            StreamWriter sw = new StreamWriter(filename, false, Encoding.Unicode);
             sw.Write(sb.ToString());
             sw.Close();
 
@@ -92,9 +93,9 @@ namespace ControlledEnglish {
 
             StreamReader SR = new StreamReader(filename);
             StringReader Reader = new StringReader(SR.ReadToEnd());
+            SR.Close();
 
             Data = (TranslationData)serializer.Deserialize(Reader);
-            SR.Close();
             Reader.Close();
 
         }

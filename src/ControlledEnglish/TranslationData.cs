@@ -175,10 +175,8 @@ namespace ControlledEnglish
                             string HashCodeKey = strippedText.ToLower().Trim();
                             if (d1.ContainsKey(HashCodeKey))
                             {
-                                // Indexes are stored as strings and read back as Int16. A first
-                                // occurrence at SegmentList index 32768 or higher makes this
-                                // conversion throw, so the catch drops the repeat segment.
-                                Int16 ValueIsInt16 = Convert.ToInt16(d1[HashCodeKey], 10);
+                                // Indexes are stored as strings and read back as Int32.
+                                int ValueIsInt16 = Convert.ToInt32(d1[HashCodeKey], 10);
                                 // The first occurrence becomes the master of its group:
                                 // FirstMatchSource and ExactMatchSource are both true. Each repeat
                                 // has ExactMatchSource true, FirstMatchSource false, and
@@ -309,7 +307,7 @@ namespace ControlledEnglish
                                 string HashCodeKey = strippedText.ToLower().Trim();
                                 if (d1.ContainsKey(HashCodeKey))
                                 {
-                                    Int16 ValueIsInt16 = Convert.ToInt16(d1[HashCodeKey], 10);
+                                    int ValueIsInt16 = Convert.ToInt32(d1[HashCodeKey], 10);
                                     SegmentList[ValueIsInt16].FirstMatchSource = true;
                                     SegmentList[ValueIsInt16].ExactMatchSource = true;
                                     segment.ExactMatchSource = true;
@@ -430,7 +428,7 @@ namespace ControlledEnglish
                                 string HashCodeKey = strippedText.ToLower().Trim();
                                 if (d1.ContainsKey(HashCodeKey))
                                 {
-                                    Int16 ValueIsInt16 = Convert.ToInt16(d1[HashCodeKey], 10);
+                                    int ValueIsInt16 = Convert.ToInt32(d1[HashCodeKey], 10);
                                     SegmentList[ValueIsInt16].FirstMatchSource = true;
                                     SegmentList[ValueIsInt16].ExactMatchSource = true;
                                     segment.ExactMatchSource = true;
@@ -1042,9 +1040,7 @@ namespace ControlledEnglish
         }
         /// <summary>
         /// Marks each segment whose tagged XmlData text equals that of an earlier segment, storing
-        /// the earlier index in IndexOfFirstXmlDataMatch. Returns how many repeats were found. The
-        /// same Int16 limit applies: an index of 32768 or higher makes the conversion throw, and
-        /// nothing catches it here.
+        /// the earlier index in IndexOfFirstXmlDataMatch. Returns how many repeats were found.
         /// </summary>
         public int SetXmlDataMatches()
         {
@@ -1058,7 +1054,7 @@ namespace ControlledEnglish
                 if (d.ContainsKey(key))
                 {
                     
-                    Int16 ValueIsInt16 = Convert.ToInt16(d[key], 10);
+                    int ValueIsInt16 = Convert.ToInt32(d[key], 10);
                     SegmentList[i].IndexOfFirstXmlDataMatch = ValueIsInt16;
                     SecondMatchCount++;
                 }

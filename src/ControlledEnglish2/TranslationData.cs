@@ -255,10 +255,7 @@ namespace ControlledEnglish2
                                 if (hash.ContainsKey(key))
                                 {
                                     
-                                    // The stored index is parsed as Int16, so a first occurrence
-                                    // past position 32767 throws. The catch below reports it and
-                                    // skips only this segment.
-                                    Int16 t=Convert.ToInt16(hash[key],10);
+                                    int t=Convert.ToInt32(hash[key],10);
 
                                     // The first occurrence is flagged FirstMatchSource and
                                     // ExactMatchSource, and each later repeat is flagged
@@ -455,9 +452,7 @@ namespace ControlledEnglish2
                                 if (hash.ContainsKey(key))
                                 {
 
-                                    // Parsed as Int16, so a first occurrence past index 32767
-                                    // throws. The catch reports it and drops only this segment.
-                                    Int16 t = Convert.ToInt16(hash[key], 10);
+                                    int t = Convert.ToInt32(hash[key], 10);
 
                                     SegmentList[t].FirstMatchSource = true;
 
@@ -1278,8 +1273,7 @@ namespace ControlledEnglish2
                 string x = a.GetTaggedText().ToString();
                 if (hash.ContainsKey(x))
                 {
-                    // Indexes past 32767 throw here, because the value is parsed as Int16.
-                    Int16 t = Convert.ToInt16(hash[x], 10);
+                    int t = Convert.ToInt32(hash[x], 10);
 
                     SegmentList[i].IndexOfFirstXmlDataMatch = t;
                     count++;

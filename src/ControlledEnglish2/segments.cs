@@ -43,7 +43,7 @@ namespace ControlledEnglish2
 			System.Text.StringBuilder sb = new System.Text.StringBuilder();
 			System.IO.StringWriter stringWriter = new System.IO.StringWriter(sb);
 			xmlSerializer2.Serialize(stringWriter, Data);
-			System.IO.StreamWriter outfile5 = new System.IO.StreamWriter(filename);
+			System.IO.StreamWriter outfile5 = new System.IO.StreamWriter(filename, false, System.Text.Encoding.Unicode);
 			outfile5.Write(sb.ToString());
 			outfile5.Close();
 			stringWriter.Close();
@@ -57,8 +57,8 @@ namespace ControlledEnglish2
 			System.Xml.Serialization.XmlSerializer xmlSerializer2 = new System.Xml.Serialization.XmlSerializer(typeof(TranslationData));
 			System.IO.StreamReader stringreader = new System.IO.StreamReader(filename);
 			System.IO.StringReader sreader = new System.IO.StringReader(stringreader.ReadToEnd());
-			Data = (TranslationData)xmlSerializer2.Deserialize(sreader);
 			stringreader.Close();
+			Data = (TranslationData)xmlSerializer2.Deserialize(sreader);
 			sreader.Close();
 		}
 

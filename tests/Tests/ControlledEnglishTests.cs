@@ -302,6 +302,8 @@ namespace Tests
                 communicator.Execute("UPDATE [dbo].[Paragraphs] SET Id_ParagraphState=3 WHERE Id=101");
                 Assert.Equal(3, (int)communicator.GetDataSet("SELECT Id_ParagraphState FROM [dbo].[Paragraphs] WHERE Id=@Id", "@Id", "101").Tables[0].Rows[0][0]);
             }
+            // Without the setting no account or password is taken from the code.
+            Assert.DoesNotContain("Pwd=", new DataBaseConnectionInformation().ConnStr);
         }
 
         [Fact]
