@@ -48,9 +48,14 @@ namespace LanguagePatterns
             System.IO.StreamReader reader = new System.IO.StreamReader(filename);
 
 
-            m_List = (System.Collections.Generic.List<KoreanMisc>)SerializerObj.Deserialize(reader);
-
-            reader.Close();
+            try
+            {
+                m_List = (System.Collections.Generic.List<KoreanMisc>)SerializerObj.Deserialize(reader);
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
     }

@@ -50,9 +50,14 @@ namespace LanguagePatterns
             System.IO.StreamReader reader = new System.IO.StreamReader(filename);
 
 
-            m_List = (System.Collections.Generic.List<KoreanVerb>)SerializerObj.Deserialize(reader);
-
-            reader.Close();
+            try
+            {
+                m_List = (System.Collections.Generic.List<KoreanVerb>)SerializerObj.Deserialize(reader);
+            }
+            finally
+            {
+                reader.Close();
+            }
 
         }
     }

@@ -340,8 +340,14 @@ namespace LanguagePatterns
             this.m_List = new List<PatternUnit>();
             XmlSerializer xser = new XmlSerializer(typeof(List<PatternUnit>));
             StreamReader sr = new StreamReader(filename);
-            this.m_List = (List<PatternUnit>)xser.Deserialize(sr);
-            sr.Close();
+            try
+            {
+                this.m_List = (List<PatternUnit>)xser.Deserialize(sr);
+            }
+            finally
+            {
+                sr.Close();
+            }
             this.CreateSelfDictionary();
         }
         /// <summary>

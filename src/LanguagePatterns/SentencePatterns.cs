@@ -162,8 +162,14 @@ namespace LanguagePatterns
 
             System.IO.StreamReader reader = new System.IO.StreamReader(filename);
 
-            this.m_Patterns = (SentencePatterns)SerializerObj.Deserialize(reader);
-            reader.Close();
+            try
+            {
+                this.m_Patterns = (SentencePatterns)SerializerObj.Deserialize(reader);
+            }
+            finally
+            {
+                reader.Close();
+            }
    
         }
 

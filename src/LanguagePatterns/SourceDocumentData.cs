@@ -60,8 +60,14 @@ namespace LanguagePatterns
             this.m_List = new List<SourceDocumentData>();
             XmlSerializer xser = new XmlSerializer(typeof(List<SourceDocumentData>));
             StreamReader sr = new StreamReader(filename);
-            this.m_List = (List<SourceDocumentData>)xser.Deserialize(sr);
-            sr.Close();
+            try
+            {
+                this.m_List = (List<SourceDocumentData>)xser.Deserialize(sr);
+            }
+            finally
+            {
+                sr.Close();
+            }
             
         }
     }

@@ -304,6 +304,9 @@ namespace LanguagePatterns
                                     PostPositions.Add(target2);
                                 }
                             }
+                            // A word that extends the ending is consumed, also when it is the
+                            // last one of the list.
+                            i = j;
                         }
                         else
                         {
@@ -729,8 +732,14 @@ namespace LanguagePatterns
 
             XmlSerializer xmls = new XmlSerializer(typeof(List<TranslationMemoryUnit>));
             StreamReader sr = new StreamReader(filename);
-            this.MemoryList = (List<TranslationMemoryUnit>)xmls.Deserialize(sr);
-            sr.Close();
+            try
+            {
+                this.MemoryList = (List<TranslationMemoryUnit>)xmls.Deserialize(sr);
+            }
+            finally
+            {
+                sr.Close();
+            }
         }
         /// <summary>
         /// Case-insensitive substring search on the English side. Results are clones, so editing
@@ -1359,7 +1368,7 @@ namespace LanguagePatterns
                 {
                     tmu.English = l2[0].word;
                     tmu.Korean = word;
-                    tmu.Frequency = l2[0].count;
+                    tmu.Frequency = l1[0].count;
                 }
 
             }
