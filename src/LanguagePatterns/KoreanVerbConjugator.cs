@@ -99,12 +99,11 @@ namespace LanguagePatterns
             // SetNewRule calls give the ending for each VowelType.
             string item = "";
             item = GenerateKey(SpeechLevel.Formal_High, VerbTense.Simple_Present);
-            KoreanVerbConjugationList[item].VisualRule = "-십니다";
-            // With notApplicable the stem is not inspected, so all four VowelType entries carry
-            // the same ending.
-            KoreanVerbConjugationList[item].m_ConnectionRule = ConnectionRule.notApplicable;
+            KoreanVerbConjugationList[item].VisualRule = "-(으)십니다";
+            // A stem ending in a consonant takes the linking 으, as in the other honorific rules.
+            KoreanVerbConjugationList[item].m_ConnectionRule = ConnectionRule.CheckForVowelinFinalPositionOnly;
             KoreanVerbConjugationList[item].SetNewRule(VowelType.BrightVowel, "십니다", SuffixFirstSylableState.notApplicable);
-            KoreanVerbConjugationList[item].SetNewRule(VowelType.Consonant, "십니다", SuffixFirstSylableState.notApplicable);
+            KoreanVerbConjugationList[item].SetNewRule(VowelType.Consonant, "으십니다", SuffixFirstSylableState.notApplicable);
             KoreanVerbConjugationList[item].SetNewRule(VowelType.DarkVowel, "십니다", SuffixFirstSylableState.notApplicable);
             KoreanVerbConjugationList[item].SetNewRule(VowelType.NeutralVowel, "십니다", SuffixFirstSylableState.notApplicable);
 

@@ -722,14 +722,12 @@ namespace LanguagePatterns
             sw.Close();
         }
         /// <summary>
-        /// Replaces MemoryList only. MemoryDictionary and the word list tables still describe the
-        /// previous contents until BuildMemoryDictionary runs again.
+        /// Replaces MemoryList only, once the file has been read; a failed Open keeps it.
+        /// MemoryDictionary and the word list tables still describe the previous contents until
+        /// BuildMemoryDictionary runs again.
         /// </summary>
         public void Open(string filename)
         {
-            this.MemoryList = new List<TranslationMemoryUnit>();
-
-
             XmlSerializer xmls = new XmlSerializer(typeof(List<TranslationMemoryUnit>));
             StreamReader sr = new StreamReader(filename);
             try

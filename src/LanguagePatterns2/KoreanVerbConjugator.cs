@@ -90,12 +90,11 @@ namespace LanguagePatterns2
             
             key = GenerateKey(SpeechLevel.Formal_High, VerbTense.Simple_Present);
             KVC = this.KoreanVerbConjugationList[key];
-            KVC.VisualRule = "-십니다";
-            KVC.m_ConnectionRule = ConnectionRule.notApplicable;
-            // With ConnectionRule.notApplicable, all four vowel types get the same suffix, so the
-            // stem's last letter does not change the result.
+            KVC.VisualRule = "-(으)십니다";
+            KVC.m_ConnectionRule = ConnectionRule.CheckForVowelinFinalPositionOnly;
+            // A stem ending in a consonant takes the linking 으, as in the other honorific rules.
             KVC.SetNewRule(VowelType.BrightVowel, "십니다", SuffixFirstSylableState.notApplicable);
-            KVC.SetNewRule(VowelType.Consonant, "십니다", SuffixFirstSylableState.notApplicable);
+            KVC.SetNewRule(VowelType.Consonant, "으십니다", SuffixFirstSylableState.notApplicable);
             KVC.SetNewRule(VowelType.DarkVowel, "십니다", SuffixFirstSylableState.notApplicable);
             KVC.SetNewRule(VowelType.NeutralVowel, "십니다", SuffixFirstSylableState.notApplicable);
 

@@ -42,8 +42,14 @@ namespace LanguagePatterns2
             m_List = new List<KoreanVerb>();
             XmlSerializer xs = new XmlSerializer(typeof(List<KoreanVerb>));
             StreamReader sr = new StreamReader(filename);
-            m_List = (List<KoreanVerb>)xs.Deserialize(sr);
-            sr.Close();
+            try
+            {
+                m_List = (List<KoreanVerb>)xs.Deserialize(sr);
+            }
+            finally
+            {
+                sr.Close();
+            }
         }
     }
 
@@ -161,8 +167,14 @@ namespace LanguagePatterns2
             m_List = new List<KoreanMisc>();
             XmlSerializer xs = new XmlSerializer(typeof(List<KoreanMisc>));
             StreamReader sr = new StreamReader(filename);
-            m_List = (List<KoreanMisc>)xs.Deserialize(sr);
-            sr.Close();
+            try
+            {
+                m_List = (List<KoreanMisc>)xs.Deserialize(sr);
+            }
+            finally
+            {
+                sr.Close();
+            }
         }
     }
 
@@ -216,8 +228,14 @@ namespace LanguagePatterns2
             m_List = new List<KoreanNoun>();
             XmlSerializer xs = new XmlSerializer(typeof(List<KoreanNoun>));
             StreamReader sr = new StreamReader(filename);
-            m_List = (List<KoreanNoun>)xs.Deserialize(sr);
-            sr.Close();
+            try
+            {
+                m_List = (List<KoreanNoun>)xs.Deserialize(sr);
+            }
+            finally
+            {
+                sr.Close();
+            }
         }
     }
 
@@ -269,8 +287,14 @@ namespace LanguagePatterns2
             m_List = new List<KoreanParticle>();
             XmlSerializer xs = new XmlSerializer(typeof(List<KoreanParticle>));
             StreamReader sr = new StreamReader(filename);
-            m_List = (List<KoreanParticle>)xs.Deserialize(sr);
-            sr.Close();
+            try
+            {
+                m_List = (List<KoreanParticle>)xs.Deserialize(sr);
+            }
+            finally
+            {
+                sr.Close();
+            }
         }
     }
 

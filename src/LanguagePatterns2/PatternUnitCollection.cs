@@ -95,8 +95,14 @@ namespace LanguagePatterns2
 
 			StreamReader sr = new StreamReader(filename);
 
-			m_List = (List<PatternUnit>)m_xml.Deserialize(sr);
-			sr.Close();
+			try
+			{
+				m_List = (List<PatternUnit>)m_xml.Deserialize(sr);
+			}
+			finally
+			{
+				sr.Close();
+			}
 			CreateSelfDictionary();
 
 		}

@@ -70,7 +70,7 @@ namespace LanguagePatterns2
                     PreConjugatedKoreanVerb returnValue = Lookup(cleanWord, m_level, m_tense);
 
                     returnValue.ConjugatedKoreanVerb = modifyingWord + returnValue.ConjugatedKoreanVerb;
-                    returnValue.EnglishVerb = modifyingWord + " " + returnValue.EnglishVerb;
+                    returnValue.EnglishVerb = (modifyingWord + " " + returnValue.EnglishVerb).TrimStart();
                     returnValue.KoreanVerbDictionaryForm = modifyingWord + returnValue.KoreanVerbDictionaryForm;
 
 
@@ -300,7 +300,7 @@ namespace LanguagePatterns2
             "오겠어 \r\n" +
             "오겠다\r\n" +
 			"\r\n" +
-            "오실  겁니다\r\n" +
+            "오실 겁니다\r\n" +
             "올 겁니다\r\n" +
             "오실 거예요 \r\n" +
             "올 거예요 \r\n" +

@@ -36,8 +36,14 @@ namespace LanguagePatterns2
             m_List = new List<SentencePattern>();
             XmlSerializer xs = new XmlSerializer(typeof(List<SentencePattern>));
             StreamReader sr = new StreamReader(filename);
-            m_List = (List<SentencePattern>)xs.Deserialize(sr);
-            sr.Close();
+            try
+            {
+                m_List = (List<SentencePattern>)xs.Deserialize(sr);
+            }
+            finally
+            {
+                sr.Close();
+            }
         }
     }
 

@@ -144,8 +144,14 @@ namespace LanguagePatterns2
             m_Patterns = new SentencePatterns();
             System.Xml.Serialization.XmlSerializer xs = new System.Xml.Serialization.XmlSerializer(typeof(SentencePatterns));
             StreamReader sr = new StreamReader(filename);
-            m_Patterns = (SentencePatterns)xs.Deserialize(sr);
-            sr.Close();
+            try
+            {
+                m_Patterns = (SentencePatterns)xs.Deserialize(sr);
+            }
+            finally
+            {
+                sr.Close();
+            }
         }
     }
 

@@ -55,13 +55,19 @@ namespace LanguagePatterns2
 		public void Open(string filename)
 		{
 
-			m_List =new List<SourceDocumentData>();
+			// m_List is replaced only once the file has been read, so a failed Open keeps it.
 			XmlSerializer m_xml = new XmlSerializer(typeof(List<SourceDocumentData>));
 
 			StreamReader sr = new StreamReader(filename);
 
-			m_List = (List<SourceDocumentData>)m_xml.Deserialize(sr);
-			sr.Close();
+			try
+			{
+				m_List = (List<SourceDocumentData>)m_xml.Deserialize(sr);
+			}
+			finally
+			{
+				sr.Close();
+			}
 
 		}
 

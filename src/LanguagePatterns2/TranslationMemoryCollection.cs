@@ -758,17 +758,22 @@ namespace LanguagePatterns2
         }
 
         /// <summary>
-        /// Replaces MemoryList entirely. The derived dictionaries still describe the old list until
-        /// BuildMemoryDictionary is called again.
+        /// Replaces MemoryList entirely once the file has been read; a failed Open keeps it. The
+        /// derived dictionaries still describe the old list until BuildMemoryDictionary is called
+        /// again.
         /// </summary>
         public void Open(string filename)
         {
-            MemoryList = new List<TranslationMemoryUnit>();
-
             XmlSerializer serializer = new XmlSerializer(typeof(List<TranslationMemoryUnit>));
             StreamReader reader = new StreamReader(filename);
-            MemoryList = (List<TranslationMemoryUnit>)serializer.Deserialize(reader);
-            reader.Close();
+            try
+            {
+                MemoryList = (List<TranslationMemoryUnit>)serializer.Deserialize(reader);
+            }
+            finally
+            {
+                reader.Close();
+            }
         }
 
         /// <summary>

@@ -111,17 +111,16 @@ namespace LanguagePatternsdd
             theKey = GenerateKey(SpeechLevel.Formal_High, VerbTense.Simple_Present);
             // VisualRule is the display form only. The suffix actually attached comes from the
             // SetNewRule calls below.
-            KoreanVerbConjugationList[theKey].VisualRule = "-십니다";
-            // notApplicable here because all four vowel types get the same "십니다" suffix, so the
-            // stem's ending is never examined.
-            KoreanVerbConjugationList[theKey].m_ConnectionRule = ConnectionRule.notApplicable;
+            KoreanVerbConjugationList[theKey].VisualRule = "-(으)십니다";
+            // A stem ending in a consonant takes the linking 으, as in the other honorific rules.
+            KoreanVerbConjugationList[theKey].m_ConnectionRule = ConnectionRule.CheckForVowelinFinalPositionOnly;
             // Each block gives all four VowelType values, so any stem class finds a suffix.
             KoreanVerbConjugationList[theKey].SetNewRule(VowelType.BrightVowel,
                                                "십니다",
                                                SuffixFirstSylableState.notApplicable);
 
             KoreanVerbConjugationList[theKey].SetNewRule(VowelType.Consonant,
-                                   "십니다",
+                                   "으십니다",
                                    SuffixFirstSylableState.notApplicable);
 
             KoreanVerbConjugationList[theKey].SetNewRule(VowelType.DarkVowel,

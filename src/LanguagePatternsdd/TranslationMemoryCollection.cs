@@ -675,13 +675,13 @@ namespace LanguagePatternsdd
 
 
         /// <summary>
-        /// Replaces MemoryList with the file's contents. MemoryDictionary and the word list lists
-        /// are not rebuilt here, so BuildMemoryDictionary has to run again before the
-        /// dictionary-based searches reflect the new data.
+        /// Replaces MemoryList with the file's contents once it has been read; a failed Open keeps
+        /// it. MemoryDictionary and the word list lists are not rebuilt here, so
+        /// BuildMemoryDictionary has to run again before the dictionary-based searches reflect
+        /// the new data.
         /// </summary>
         public void Open(string filename)
         {
-            this.MemoryList = new List<TranslationMemoryUnit>();
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(List<TranslationMemoryUnit>));
             StreamReader streamReader = new StreamReader(filename);
             this.MemoryList = (List<TranslationMemoryUnit>)xmlSerializer.Deserialize(streamReader);

@@ -55,6 +55,8 @@ namespace Tests
             Assert.Equal("읽+어요", Conjugate("읽다", "Simple_Present", "Standard"));
             Assert.Equal("보내+어요", Conjugate("보내다", "Simple_Present", "Standard"));
             Assert.Equal("읽+을겁니다", Conjugate("읽다", "Future_Probable", "Formal"));
+            Assert.Equal("읽+으십니다", Conjugate("읽다", "Simple_Present", "Formal_High"));
+            Assert.Equal("가십니다", Conjugate("가다", "Simple_Present", "Formal_High"));
         }
 
         [Fact]
@@ -189,6 +191,10 @@ namespace Tests
             dynamic opened = New("TranslationMemoryCollection");
             opened.Open(xml);
             Assert.Equal("The dog eats meat.", (string)opened.MemoryList[2].English);
+            string broken = Path.Combine(Folder, "broken.xml");
+            File.WriteAllText(broken, "<ArrayOfTranslationMemoryUnit>");
+            Assert.ThrowsAny<InvalidOperationException>(() => { opened.Open(broken); });
+            Assert.Equal(4, (int)opened.MemoryList.Count);
 
             string exported = Path.Combine(Folder, "out.tmx");
             opened.SaveAsTMXFILE(exported);
