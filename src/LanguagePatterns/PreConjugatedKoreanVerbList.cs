@@ -92,8 +92,8 @@ namespace LanguagePatterns
         }
 
         /// <summary>
-        /// Finds the entry whose conjugated form equals the input, or appears inside it after at
-        /// least one leading character. The loop does not stop early, so the last matching record
+        /// Finds the entry whose conjugated form equals the input, or ends it after at least one
+        /// leading character. The loop does not stop early, so the last matching record
         /// in dictionary order wins.
         /// </summary>
         public PreConjugatedKoreanVerb ReveseLookup(string koreanverb)
@@ -109,9 +109,9 @@ namespace LanguagePatterns
                 {
                     KoreanVerb = currentRecord.Value.Clone();
                 }
-                else if (koreanverb.IndexOf(word) > 0)
+                else if (koreanverb.IndexOf(word) > 0 && koreanverb.EndsWith(word))
                 {
-                    int position = koreanverb.IndexOf(word);
+                    int position = koreanverb.Length - word.Length;
 
                     KoreanVerb = currentRecord.Value.Clone();
 

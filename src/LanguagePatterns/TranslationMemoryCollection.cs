@@ -664,7 +664,7 @@ namespace LanguagePatterns
      
         /// <summary>
         /// Writes one &lt;tu&gt; per unit from the template. The placeholders are replaced by the
-        /// raw segment text.
+        /// segment text, escaped for XML.
         /// </summary>
         public void SaveAsTMXFILE(string filename)
         {
@@ -695,8 +695,8 @@ namespace LanguagePatterns
             {
                 string tmx = tmxItem;
 
-                tmx = tmxItem.Replace("<%%ENGLISH%%>", MemoryList[i].English);
-                tmx = tmx.Replace("<%%KOREAN%%>", MemoryList[i].Korean);
+                tmx = tmxItem.Replace("<%%ENGLISH%%>", System.Security.SecurityElement.Escape(MemoryList[i].English));
+                tmx = tmx.Replace("<%%KOREAN%%>", System.Security.SecurityElement.Escape(MemoryList[i].Korean));
 
                 sw.WriteLine(tmx);
             }
@@ -833,7 +833,7 @@ namespace LanguagePatterns
 
             if (ExactPhrase)
             {
-                string pat = @"\W" + Phrase + @"\W";
+                string pat = @"\W" + Regex.Escape(Phrase) + @"\W";
                 foreach (Match mm in Regex.Matches(Text, pat, RegexOptions.Singleline))
                 {
                     foundMatch = true;
@@ -857,10 +857,10 @@ namespace LanguagePatterns
         {
             Text = Text.ToLower().Trim();
             Phrase = Phrase.ToLower().Trim();
-            string pat = @"\W" + Phrase;
+            string pat = @"\W" + Regex.Escape(Phrase);
             if (CheckWordEnding)
             {
-                pat = Phrase + @"\W";
+                pat = Regex.Escape(Phrase) + @"\W";
             }
             bool foundMatch = false;
             foreach (Match mm in Regex.Matches(Text, pat, RegexOptions.Singleline))

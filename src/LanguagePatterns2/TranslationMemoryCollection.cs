@@ -728,11 +728,9 @@ namespace LanguagePatterns2
             for (int i = 0; i < MemoryList.Count; i++)
             {
                 string temp = body;
-                // Sentence text is inserted as stored, without escaping. English is filled first,
-                // so a Korean placeholder that appears inside the English text would also be
-                // replaced.
-                temp = body.Replace("<%%ENGLISH%%>", MemoryList[i].English);
-                temp = temp.Replace("<%%KOREAN%%>", MemoryList[i].Korean);
+                // Sentence text is inserted escaped for XML.
+                temp = body.Replace("<%%ENGLISH%%>", System.Security.SecurityElement.Escape(MemoryList[i].English));
+                temp = temp.Replace("<%%KOREAN%%>", System.Security.SecurityElement.Escape(MemoryList[i].Korean));
                 writer.WriteLine(temp);
             }
             writer.WriteLine(footer);
@@ -887,9 +885,8 @@ namespace LanguagePatterns2
             bool found = false;
             if (ExactPhrase)
             {
-                // The phrase is used as a regex fragment, so regex characters in it keep their
-                // regex meaning.
-                string pattern = @"\W" + Phrase + @"\W";
+                // The phrase is escaped, so regex characters in it match themselves.
+                string pattern = @"\W" + Regex.Escape(Phrase) + @"\W";
 
                 foreach (Match match in Regex.Matches(Text, pattern, RegexOptions.Singleline))
                 {
@@ -914,10 +911,10 @@ namespace LanguagePatterns2
             Text = Text.ToLower().Trim();
             Phrase = Phrase.ToLower().Trim();
 
-            string p = @"\W" + Phrase;
+            string p = @"\W" + Regex.Escape(Phrase);
             if (CheckWordEnding)
             {
-                p = Phrase + @"\W";
+                p = Regex.Escape(Phrase) + @"\W";
             }
 
             bool found = false;

@@ -44,8 +44,14 @@ namespace LanguagePatternsdd
             m_List = new List<KoreanMisc>();
             XmlSerializer s = new XmlSerializer(typeof(List<KoreanMisc>));
             TextReader r = new StreamReader(filename);
-            m_List = (List<KoreanMisc>)s.Deserialize(r);
-            r.Close();
+            try
+            {
+                m_List = (List<KoreanMisc>)s.Deserialize(r);
+            }
+            finally
+            {
+                r.Close();
+            }
         }
 
     }

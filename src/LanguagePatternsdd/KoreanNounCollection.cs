@@ -46,8 +46,14 @@ namespace LanguagePatternsdd
             m_List = new List<KoreanNoun>();
             XmlSerializer s = new XmlSerializer(typeof(List<KoreanNoun>));
             TextReader r = new StreamReader(filename);
-            m_List = (List<KoreanNoun>)s.Deserialize(r);
-            r.Close();
+            try
+            {
+                m_List = (List<KoreanNoun>)s.Deserialize(r);
+            }
+            finally
+            {
+                r.Close();
+            }
         }
 
     }

@@ -43,8 +43,14 @@ namespace LanguagePatternsdd
             m_List = new List<KoreanParticle>();
             XmlSerializer s = new XmlSerializer(typeof(List<KoreanParticle>));
             TextReader r = new StreamReader(filename);
-            m_List = (List<KoreanParticle>)s.Deserialize(r);
-            r.Close();
+            try
+            {
+                m_List = (List<KoreanParticle>)s.Deserialize(r);
+            }
+            finally
+            {
+                r.Close();
+            }
         }
 
     }

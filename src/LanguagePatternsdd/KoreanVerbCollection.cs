@@ -46,8 +46,14 @@ namespace LanguagePatternsdd
             m_List = new List<KoreanVerb>();
             XmlSerializer s = new XmlSerializer(typeof(List<KoreanVerb>));
             TextReader r = new StreamReader(filename);
-            m_List = (List<KoreanVerb>)s.Deserialize(r);
-            r.Close();
+            try
+            {
+                m_List = (List<KoreanVerb>)s.Deserialize(r);
+            }
+            finally
+            {
+                r.Close();
+            }
         }
 
     }
@@ -134,9 +140,8 @@ namespace LanguagePatternsdd
                     m_vowelType = m_KoreanVowels.DetermineLastSylablesVowel(m_verbStem);
                 }
 
-                // The indexer throws if the rule book has rules but none for this vowel type; the
-                // collection check above only guards the empty case.
-                VerbConjugationUnit m_taggedSuffix = m_KoreanVerbConjugation.m_rule[m_KoreanVerbConjugation.GenerateKey(m_vowelType)].Clone();
+                // A rule book with rules but none for this vowel type gives an empty suffix.
+                VerbConjugationUnit m_taggedSuffix = m_KoreanVerbConjugation.GetSuffix(m_vowelType);
                 
 				// The "+" is kept in the output to show the stem/suffix join, e.g. stem 가 and
 				// suffix 요 give "가+요".

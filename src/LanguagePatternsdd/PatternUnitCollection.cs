@@ -91,9 +91,15 @@ namespace LanguagePatternsdd
             settings.DtdProcessing = DtdProcessing.Prohibit;
             settings.XmlResolver = null;
             XmlReader reader = XmlReader.Create(sr, settings);
-            m_List = (List<PatternUnit>)SerializerObj.Deserialize(reader);
-            reader.Close();
-            sr.Close();
+            try
+            {
+                m_List = (List<PatternUnit>)SerializerObj.Deserialize(reader);
+            }
+            finally
+            {
+                reader.Close();
+                sr.Close();
+            }
             CreateSelfDictionary();
 
         }

@@ -164,8 +164,14 @@ namespace LanguagePatternsdd
 
             s.Serialize(w, m_Patterns);
             StreamWriter m_WriteFileToDisk = new StreamWriter(filename);
-            m_WriteFileToDisk.Write(sb.ToString());
-            m_WriteFileToDisk.Close();
+            try
+            {
+                m_WriteFileToDisk.Write(sb.ToString());
+            }
+            finally
+            {
+                m_WriteFileToDisk.Close();
+            }
 
             w.Close();
         }
@@ -179,8 +185,14 @@ namespace LanguagePatternsdd
             this.m_Patterns = new SentencePatterns();
             XmlSerializer s = new XmlSerializer(typeof(SentencePatterns));
             TextReader r = new StreamReader(filename);
-            this.m_Patterns = (SentencePatterns)s.Deserialize(r);
-            r.Close();
+            try
+            {
+                this.m_Patterns = (SentencePatterns)s.Deserialize(r);
+            }
+            finally
+            {
+                r.Close();
+            }
         }
     }
 

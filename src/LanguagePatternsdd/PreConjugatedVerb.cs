@@ -127,7 +127,7 @@ namespace LanguagePatternsdd
                     // entry.
                     PreConjugatedKoreanVerb v = Lookup(t, m_level, m_tense);
                     v.ConjugatedKoreanVerb = before + v.ConjugatedKoreanVerb;
-                    v.EnglishVerb = before + " " + v.EnglishVerb;
+                    v.EnglishVerb = (before + " " + v.EnglishVerb).TrimStart();
                     v.KoreanVerbDictionaryForm = before + v.KoreanVerbDictionaryForm;
 
                     if (HadaOnlyVerbs == true)
@@ -166,11 +166,11 @@ namespace LanguagePatternsdd
                 }
                 else
                 {
-                    // Index greater than 0 means the form occurs after some leading text. A match
-                    // at position 0 with trailing text is not taken.
-                    if (koreanverb.IndexOf(t) > 0)
+                    // Index greater than 0 means the form occurs after some leading text, and it
+                    // must end the input. A match with trailing text is not taken.
+                    if (koreanverb.IndexOf(t) > 0 && koreanverb.EndsWith(t))
                     {
-                        int pos = koreanverb.IndexOf(t);
+                        int pos = koreanverb.Length - t.Length;
                         returnVerb = pv.Value.Clone();
 
                         string before = koreanverb.Substring(0, pos);
@@ -357,7 +357,7 @@ namespace LanguagePatternsdd
             "오겠어 \r\n" +
             "오겠다\r\n" +
                     "\r\n" +
-            "오실  겁니다\r\n" +
+            "오실 겁니다\r\n" +
             "올 겁니다\r\n" +
             "오실 거예요 \r\n" +
             "올 거예요 \r\n" +
@@ -599,7 +599,7 @@ namespace LanguagePatternsdd
                     if (m_SpeechLevel > -1)
                     {
                         // Trim removes the stray trailing spaces in the table. Spaces inside a
-                        // form, such as "오실  겁니다", are kept.
+                        // form, such as "오실 겁니다", are kept.
                         string cv = vl[y].Trim();
                         SpeechLevel l = levels[m_SpeechLevel];
                         VerbTense t = tenses[m_VerbTense];

@@ -203,9 +203,15 @@ namespace LanguagePatternsdd
             settings.DtdProcessing = DtdProcessing.Ignore;
             settings.XmlResolver = null;
             XmlReader reader = XmlReader.Create(sr, settings);
-            m_List = (List<SourceDocumentData>)serializer.Deserialize(reader);
-            reader.Close();
-            sr.Close();
+            try
+            {
+                m_List = (List<SourceDocumentData>)serializer.Deserialize(reader);
+            }
+            finally
+            {
+                reader.Close();
+                sr.Close();
+            }
         }
     }
 

@@ -44,8 +44,14 @@ namespace LanguagePatternsdd
             m_List = new List<SentencePattern>();
             XmlSerializer s = new XmlSerializer(typeof(List<SentencePattern>));
             TextReader r = new StreamReader(filename);
-            m_List = (List<SentencePattern>)s.Deserialize(r);
-            r.Close();
+            try
+            {
+                m_List = (List<SentencePattern>)s.Deserialize(r);
+            }
+            finally
+            {
+                r.Close();
+            }
         }
 
     }

@@ -618,8 +618,8 @@ namespace LanguagePatternsdd
         #region xml
         /// <summary>
         /// Writes a TMX 1.4 file with one &lt;tu&gt; per memory unit. The header and per-unit
-        /// attributes are fixed text. English and Korean are inserted into their &lt;seg&gt;
-        /// elements by plain string replacement, so their characters are written exactly as stored.
+        /// attributes are fixed text. English and Korean are escaped for XML and inserted into their
+        /// &lt;seg&gt; elements by string replacement.
         /// </summary>
         public void SaveAsTMXFILE(string filename)
         {
@@ -648,8 +648,8 @@ namespace LanguagePatternsdd
                 string nextPiece = dataPieceBeginning;
                  // Placeholders are replaced in the copy for this unit only, so the template stays
                  // unchanged for the next one.
-                 nextPiece = dataPieceBeginning.Replace("<%%ENGLISH%%>", MemoryList[i].English);
-                nextPiece = nextPiece.Replace("<%%KOREAN%%>", MemoryList[i].Korean);
+                 nextPiece = dataPieceBeginning.Replace("<%%ENGLISH%%>", System.Security.SecurityElement.Escape(MemoryList[i].English));
+                nextPiece = nextPiece.Replace("<%%KOREAN%%>", System.Security.SecurityElement.Escape(MemoryList[i].Korean));
                 sw.WriteLine(nextPiece);
             }
             sw.WriteLine(fileEnd);
@@ -684,8 +684,14 @@ namespace LanguagePatternsdd
         {
             XmlSerializer xmlSerializer = new XmlSerializer(typeof(List<TranslationMemoryUnit>));
             StreamReader streamReader = new StreamReader(filename);
-            this.MemoryList = (List<TranslationMemoryUnit>)xmlSerializer.Deserialize(streamReader);
-            streamReader.Close();
+            try
+            {
+                this.MemoryList = (List<TranslationMemoryUnit>)xmlSerializer.Deserialize(streamReader);
+            }
+            finally
+            {
+                streamReader.Close();
+            }
         }
         /// <summary>
         /// Case-insensitive substring search on the English side. The results are clones, so
@@ -777,7 +783,7 @@ namespace LanguagePatternsdd
             bool foundMatch = false;
             if (ExactPhrase)
             {
-                string startPattern = @"\W" + Phrase + @"\W";
+                string startPattern = @"\W" + Regex.Escape(Phrase) + @"\W";
                 foreach (Match myMatch in Regex.Matches(Text, startPattern, RegexOptions.Singleline))
                 {
                     foundMatch = true;
@@ -798,10 +804,10 @@ namespace LanguagePatternsdd
         {
             Text = Text.ToLower().Trim();
             Phrase = Phrase.ToLower().Trim();
-            string startPattern = @"\W" + Phrase;
+            string startPattern = @"\W" + Regex.Escape(Phrase);
             if (CheckWordEnding)
             {
-                startPattern = Phrase + @"\W";
+                startPattern = Regex.Escape(Phrase) + @"\W";
             }
             bool foundMatch = false;
             foreach (Match myMatch in Regex.Matches(Text, startPattern, RegexOptions.Singleline))

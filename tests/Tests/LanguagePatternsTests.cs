@@ -76,6 +76,9 @@ namespace Tests
             Assert.Equal("가다", (string)found.KoreanVerbDictionaryForm);
             Assert.Equal(Enum("SpeechLevel", "Standard"), (object)found.m_SpeechLevel);
             Assert.Equal(Enum("VerbTense", "Simple_Past"), (object)found.m_VerbTense);
+            dynamic prefixed = list.ReveseLookup("공부해요");
+            Assert.Equal("공부 + 하다", (string)prefixed.KoreanVerbDictionaryForm);
+            Assert.Equal(Enum("SpeechLevel", "Standard"), (object)prefixed.m_SpeechLevel);
         }
 
         [Fact]
@@ -197,10 +200,12 @@ namespace Tests
             Assert.Equal(4, (int)opened.MemoryList.Count);
 
             string exported = Path.Combine(Folder, "out.tmx");
+            opened.MemoryList[0].English = "Fish & chips <now>";
             opened.SaveAsTMXFILE(exported);
             XmlDocument document = new XmlDocument();
             document.Load(exported);
             Assert.Equal(4, document.GetElementsByTagName("tu").Count);
+            Assert.Equal("Fish & chips <now>", document.GetElementsByTagName("seg")[0].InnerText);
             dynamic again = New("TranslationMemoryCollection");
             again.ImportFromTMX(exported);
             Assert.Equal(4, (int)again.MemoryList.Count);
@@ -215,6 +220,7 @@ namespace Tests
             Assert.Equal(new[] { "The cat sleeps.", "The cat eats fish." }, a);
             var c = ((IEnumerable)tm.SearchMemoryC(true, false, "고양이가")).Cast<dynamic>().Select(u => (string)u.English).ToArray();
             Assert.Equal(new[] { "The cat sleeps.", "The cat eats fish." }, c);
+            Assert.True((bool)tm.TextContainsPhrase("I write C++ code.", "c++", true));
         }
 
         [Fact]
