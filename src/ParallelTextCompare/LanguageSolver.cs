@@ -42,8 +42,14 @@ namespace ParallelTextCompare
             m_data = new EntryCollection();
             XmlSerializer ds = new XmlSerializer(typeof(EntryCollection));
             System.IO.StreamReader sr = new System.IO.StreamReader(filename);
-            m_data = (EntryCollection)ds.Deserialize(sr);
-            sr.Close();
+            try
+            {
+                m_data = (EntryCollection)ds.Deserialize(sr);
+            }
+            finally
+            {
+                sr.Close();
+            }
         }
 
         public void SolveA(string resultFile)

@@ -103,10 +103,9 @@ namespace ParallelTextCompare
 
                 if (MatchA.Count > 0 && MatchB.Count > 0)
                 {
-                    // In this branch MatchA comes from SegmentA text but is stored in SegmentB.
-                    // The sides are swapped relative to the first branch.
-                    e.SegmentB.Text = MatchA[0].word;
-                    e.SegmentA.Text = MatchB[0].word;
+                    // Each side keeps its own top word, as in the first branch.
+                    e.SegmentB.Text = MatchB[0].word;
+                    e.SegmentA.Text = MatchA[0].word;
                 }
             }
 

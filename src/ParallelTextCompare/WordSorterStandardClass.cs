@@ -97,7 +97,7 @@ namespace ParallelTextCompare
                 string s = mc[i].Value;
                 string w = s.ToLower();
 
-                if (Char.IsLetter(w, 0))
+                if (w.Length > 0 && Char.IsLetter(w, 0))
                     if (!sd.ContainsKey(w))
                     {
                         sd.Add(w, "1");
@@ -189,7 +189,7 @@ namespace ParallelTextCompare
                 string s = mc[i].Value;
                 string w = s.ToLower();
 
-                if (Char.IsLetter(w, 0))
+                if (w.Length > 0 && Char.IsLetter(w, 0))
                     if (!sd.ContainsKey(w))
                     {
                         sd.Add(w, "1");

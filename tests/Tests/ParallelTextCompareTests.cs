@@ -86,6 +86,8 @@ namespace Tests
         {
             var list = new WordSorter().SortFromText("Der Hund, der Hund und 42 Katzen", false);
             Assert.Equal(new[] { "der 2", "hund 2", "katzen 1", "und 1" }, list.Select(m => m.word + " " + m.frequency).ToArray());
+            var starred = new WordSorter().SortFromTextWithPattern("cat dog cat", false, @"\w*");
+            Assert.Equal(new[] { "cat 2", "dog 1" }, starred.Select(m => m.word + " " + m.frequency).ToArray());
         }
     }
 }
