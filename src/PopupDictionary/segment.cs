@@ -40,8 +40,8 @@ namespace PopupDictionary
 				System.Xml.Serialization.XmlSerializer xmlSerializer2 = new System.Xml.Serialization.XmlSerializer(typeof(LanguageData));
 				System.IO.StreamReader stringreader = new System.IO.StreamReader(filename);
 				System.IO.StringReader sreader = new System.IO.StringReader(stringreader.ReadToEnd());
-				Data = (LanguageData)xmlSerializer2.Deserialize(sreader);
 				stringreader.Close();
+				Data = (LanguageData)xmlSerializer2.Deserialize(sreader);
 				sreader.Close();
 			}
 

@@ -162,7 +162,7 @@ namespace TranslationHelper
         /// <summary>
         /// Works on m_indexes itself, not a copy, so the stored ranges are merged in place. Only
         /// neighbouring ranges are compared, so they must be in FirstIndex order. E.g.
-        /// (0,4),(3,8),(10,12) gives (0,8),(10,12).
+        /// (0,4),(3,8),(10,12) gives (0,8),(10,12), and (0,8),(2,4) gives (0,8).
         /// </summary>
         public List<FirstLastIndexes> CombineMatches()
         {
@@ -184,7 +184,7 @@ namespace TranslationHelper
 
                     if (c.FirstIndex <= a.LastIndex)
                     {
-                        m_CombinedIndexes[i].LastIndex = c.LastIndex;
+                        m_CombinedIndexes[i].LastIndex = Math.Max(a.LastIndex, c.LastIndex);
                         m_CombinedIndexes.RemoveAt(i + 1);
                         IsChanged = true;
                         // Ends the pass after one merge because the list has shrunk. The outer

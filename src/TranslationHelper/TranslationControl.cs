@@ -42,13 +42,13 @@ namespace TranslationHelper
   new System.Xml.Serialization.XmlSerializer(typeof(TranslationData));
             StreamReader sr = new StreamReader(filename);
             StringReader stringreader = new StringReader(sr.ReadToEnd());
+            sr.Close();
             XmlReaderSettings settings = new XmlReaderSettings();
             // A file containing a DOCTYPE makes the reader throw rather than expand it, and with
             // no resolver no external resource is fetched.
             settings.DtdProcessing = DtdProcessing.Prohibit;
             settings.XmlResolver = null;
             Data = (TranslationData)serializer.Deserialize(XmlReader.Create(stringreader, settings));
-            sr.Close();
             stringreader.Close();
         }
         

@@ -112,6 +112,11 @@ namespace Tests
             Assert.Equal("Le chat", control.Data.SegmentList[0].m_SimpleSegmentList.Single().Translation);
             Assert.StartsWith("<tr BGCOLOR=<COLOR>><td><font color='red'>T", control.Data.SegmentList[0].m_SimpleSegmentList[0].htmlSegment);
             Assert.Empty(control.Data.SegmentList[1].m_SimpleSegmentList);
+
+            SimpleSegment inner = new SimpleSegment();
+            inner.AddMatchIndex(0, 8);
+            inner.AddMatchIndex(2, 4);
+            Assert.Equal(8, inner.CombineMatches().Single().LastIndex);
         }
 
         [Fact]
