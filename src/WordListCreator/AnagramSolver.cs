@@ -25,7 +25,8 @@ namespace WordListCreator
             sb.Append("\\b[");
             for (int i = 0; i < anagram.Length; i++)
             {
-                sb.Append(anagram[i]);
+                // As a \uXXXX escape, a ], \ or - stands for itself in the character class.
+                sb.Append("\\u" + ((int)anagram[i]).ToString("X4"));
             }
 
             sb.Append("]");

@@ -81,7 +81,7 @@ namespace Tests
             TranslationControl control = new TranslationControl();
             control.Open(txf);
             // The XML reader gives line ends back as "\n".
-            Assert.Equal(new[] { "One.\n", "Two.\n", "One.\n" }, control.Data.SegmentList.Select(s => s.Source).Take(3).ToArray());
+            Assert.Equal(new[] { "One.\n", "Two.\n", "One.\n" }, control.Data.SegmentList.Select(s => s.Source).ToArray());
             Assert.Equal(Status.Duplicate, control.Data.SegmentList[2].CurrentStatus);
             Assert.Equal(0, control.Data.SegmentList[2].m_DuplicateObject.IndexOfFirstInstance);
             Directory.Delete(folder, true);
@@ -108,6 +108,13 @@ namespace Tests
             int cat = System.Array.IndexOf(items, "cat");
             Assert.True(cat >= 0);
             Assert.Equal("\t1 chat\t2", items[cat + 1]);
+
+            // A sentence match that runs on into the next segment has no segment of its own.
+            TranslationControl joined = new TranslationControl();
+            joined.Data.SegmentList.Add(new Segment { Source = "One", Translation = "Un" });
+            joined.Data.SegmentList.Add(new Segment { Source = "Two.", Translation = "Deux." });
+            var solved = new WordListCreator2.Classes.Solver_AFast().Solve(new WordListCreator2.Classes.RegularExpressionPatterns().BasicSentence, true, joined);
+            Assert.Empty(solved.Single().m_list);
         }
 
         [Fact]

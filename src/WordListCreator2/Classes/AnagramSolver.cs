@@ -22,12 +22,12 @@ namespace WordListCreator2.Classes
 
             anagram = anagram.Trim();
             StringBuilder regex = new StringBuilder();
-            // The letters go into a character class unescaped, so a ], \ or - in anagram changes
-            // the meaning of the regex.
+            // The letters go into a character class as \uXXXX escapes, so a ], \ or - in anagram
+            // stands for itself.
             regex.Append("\\b[");
             for (int i = 0; i < anagram.Length; i++)
             {
-                regex.Append(anagram[i]);
+                regex.Append("\\u" + ((int)anagram[i]).ToString("X4"));
             }
             regex.Append("]");
             // Length is capped at the letter count: for "tea" the pattern is \b[tea]{1,3}\b.

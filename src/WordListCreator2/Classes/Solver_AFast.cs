@@ -128,9 +128,8 @@ namespace WordListCreator2.Classes
 
       
         /// <summary>
-        /// The word list and the dictionary must be built with the same Pattern and language,
-        /// otherwise a word in the list may be missing from the dictionary and the lookup below
-        /// throws.
+        /// The word list and the dictionary are built with the same Pattern and language; a word
+        /// found in no single segment gets no translation words, as in Solver_A.
         /// </summary>
         public List<Solver_A_DataElement> Solve(string Pattern, bool SourceLanguage, TranslationControl m_TranslationControl)
         {
@@ -145,8 +144,8 @@ namespace WordListCreator2.Classes
                 string searchThisWord = m_MatchUnitList[i].word;
                 // The whole text is counted with padding spaces between segments, while each
                 // segment is counted alone; a match spanning a segment boundary exists only in the
-                // joined text and would have no key here.
-                List<int> m_lstIndexes = dictionary[searchThisWord];
+                // joined text and has no key here, so no segment holds it.
+                List<int> m_lstIndexes = dictionary.ContainsKey(searchThisWord) ? dictionary[searchThisWord] : new List<int>();
                 List<Segment> m_SegmentList2 = FindAllSegmentsWithWord(m_lstIndexes, m_TranslationControl.Data.SegmentList);
                 // Counts the other language over only the segments holding the word, so the top
                 // entries are its likeliest translations.

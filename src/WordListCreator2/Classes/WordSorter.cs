@@ -107,7 +107,7 @@ namespace WordListCreator2.Classes
                 string wordLower = word.ToLower();
 
                 // check for just underscores.
-                if (Char.IsLetter(wordLower, 0)) // addition to this recently.  First letter
+                if (wordLower.Length > 0 && Char.IsLetter(wordLower, 0)) // addition to this recently.  First letter
                 {
                     // Keys are lowercase, so "The" and "the" share one count.
                     if (!my_dictionary.ContainsKey(wordLower))
@@ -210,7 +210,7 @@ namespace WordListCreator2.Classes
                 string wordLower = word.ToLower();
 
                 // check for just underscores.
-                if (Char.IsLetter(wordLower, 0)) // addition to this recently.  First letter
+                if (wordLower.Length > 0 && Char.IsLetter(wordLower, 0)) // addition to this recently.  First letter
                 {
                     if (!my_dictionary.ContainsKey(wordLower))
                     {

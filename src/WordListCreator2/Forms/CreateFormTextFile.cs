@@ -167,12 +167,13 @@ namespace WordListCreator2.Forms
                 for (int i = 0; i < s.Length; i++)
                 {
                     // The last piece has no delimiter after it unless the whole input ends with
-                    // match, which the LastIndexOf test checks. If match does not occur,
+                    // match, which the LastIndexOf test checks, and the piece is not the empty
+                    // one that Regex.Split leaves after a final match. If match does not occur,
                     // LastIndexOf gives -1 and the piece is kept as is.
                     if (i == (s.Length - 1))
                     {
                         lastIndex = sc[m].LastIndexOf(match);
-                        if ((lastIndex + match.Length) < sc[m].Length)
+                        if ((lastIndex + match.Length) < sc[m].Length || s[i].Length == 0)
                         {
                             matchesLocal[i] = s[i];
                         }
@@ -188,13 +189,17 @@ namespace WordListCreator2.Forms
                 }
                 matches.Add(matchesLocal);
             }
-            // The caller's collection is not changed; a new collection is built and returned.
+            // The caller's collection is not changed; a new collection is built and returned,
+            // without empty pieces.
             sc = new System.Collections.Specialized.StringCollection();
             for (int i = 0; i < matches.Count; i++)
             {
                 for (int j = 0; j < matches[i].Length; j++)
                 {
-                    sc.Add(matches[i][j]);
+                    if (matches[i][j].Length > 0)
+                    {
+                        sc.Add(matches[i][j]);
+                    }
                 }
             }
             return sc;
