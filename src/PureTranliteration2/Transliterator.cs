@@ -1872,7 +1872,7 @@ namespace PureTranliteration2
                         {
                             if (!lstSingleLetters[i].IsVowel && lstSingleLetters[i + 1].IsVowel)
                             {
-                                // Letter 10 followed by vowel 17 is written as shwi, and i is
+                                // Letter 10 followed by vowel 17 is written as SHWI, and i is
                                 // moved past the vowel so it is not written twice.
                                 if (lstSingleLetters[i].LetterNumber == 10 && lstSingleLetters[i + 1].LetterNumber == 17)
                                 {
@@ -1880,7 +1880,7 @@ namespace PureTranliteration2
                                     string proceedingLetter = m_Proof.GetHangukLetter(lstSingleLetters[i + 1].LetterNumber, true);
 
                                     m_Proof.proofDetails.Add(foundLetter + " + " + proceedingLetter + " => SHWI   (See NOTE on OSC TRANSLITERATION CHART.)");
-                                    translatedWord.Append("shwi");
+                                    translatedWord.Append("SHWI");
                                     bCone = false;
                                     i++;
                                 }
